@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace Wellazo
+{
+    using Attributes;
+
+    public static class ObjectHelper
+    {
+        public static T ActionHelper<T>(this T obj, Action<T> action)
+        {
+            action(obj);
+            return obj;
+        }
+
+        public static T FuncHelper<T, R>(this T obj, Func<T, R> func, out R result)
+        {
+            result = func(obj);
+            return obj;
+        }
+
+        /// <summary>
+        /// Readable properties, filtered when requested, and every public field; a name shared by
+        /// both throws on Add.
+        /// </summary>
+        public static IDictionary<string, object> ToDictionary(this object o,bool onlyConvertAttribute=false)
+        {
+            IDictionary<string, object> d = new Dictionary<string, object>();
+            var type = o.GetType();
+            foreach (var p in type.GetProperties())
+            {
+                if (p.GetGetMethod() != null)
+                {
+                    if (!onlyConvertAttribute || p.GetCustomAttributes(typeof(ConvertToDictionaryAttribute),true).Length>0)
+                    {
+                        d.Add(p.Name, p.GetValue(o, null));
+                    }
+                }
+            }
+            foreach (var f in type.GetFields())
+            {
+                d.Add(f.Name, f.GetValue(o));
+            }
+            return d;
+        }
+
+        /// <summary>
+        /// Unlike the single-object form, this defaults to marked properties only.
+        /// </summary>
+        public static IEnumerable<IDictionary<string,object>> ToDictionary(this System.Collections.IEnumerable o,bool onlyConvertAttribute=true)
+        {
+            foreach (var e in o)
+            {
+                yield return ObjectHelper.ToDictionary(e, onlyConvertAttribute);
+            }
+        }
+
+        public static T CreateObjectFrom<T>(IDictionary<string, object> values)
+        {
+            return (T)CreateObjectFrom(typeof(T), values);
+        }
+        public static object CreateObjectFrom(this Type t, IDictionary<string, object> values)
+        {
+            var defaultConstructor = t.GetConstructor(Type.EmptyTypes);
+            if (values == null)
+            {
+                // A type with no parameterless constructor throws here.
+                return defaultConstructor.Invoke(null);
+            }
+            return InitliazeObjectFrom(t, defaultConstructor.Invoke(null), values);
+        }
+
+        private static object InitliazeObjectFrom(Type type, object o, IDictionary<string, object> values)
+        {
+            foreach (var kvp in values)
+            {
+                // A property wins over a field with the same name; read-only properties are
+                // skipped.
+                var pty = type.GetProperty(kvp.Key);
+                if (pty == null)
+                {
+                    if (type.GetField(kvp.Key) != null)
+                    {
+                        // Passes the whole key/value pair as the value.
+                        SetValue(type.GetField(kvp.Key), o, kvp);
+                    }
+                }
+                else if (pty.CanWrite)
+                {
+                    SetValue(pty, o, kvp);
+                }
+            }
+            return o;
+        }
+
+        public static T InitliazeObjectFrom<T>(this T obj, IDictionary<string, object> values)
+        {
+            return (T)InitliazeObjectFrom(typeof(T), obj, values);
+        }
+
+        private static void SetValue(PropertyInfo p, object o, object v)
+        {
+            // A value whose type equals the member type is not a subclass, so it is not set.
+            if (v.GetType().IsSubclassOf(p.PropertyType))
+            {
+                p.SetValue(o, v, null);
+            }
+            else if (v.GetType().IsSubclassOf(typeof(IDictionary<string, object>)))
+            {
+                p.SetValue(o, CreateObjectFrom(p.PropertyType, v as IDictionary<string, object>), null);
+            }
+        }
+
+        private static void SetValue(FieldInfo p, object o, object v)
+        {
+            if (v.GetType().IsSubclassOf(p.FieldType))
+            {
+                p.SetValue(o, v);
+            }
+            else if (v.GetType().IsSubclassOf(typeof(IDictionary<string, object>)))
+            {
+                p.SetValue(o, CreateObjectFrom(p.FieldType, v as IDictionary<string, object>));
+            }
+        }
+    }
+}
