@@ -63,7 +63,7 @@ namespace Wellazo
 
         public int Count
         {
-            get { return Bytes.Length >> 3; }
+            get { return Len; }
         }
     }
 }

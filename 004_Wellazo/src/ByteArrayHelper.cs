@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections;
 namespace Wellazo
 {  
-    public static class ByteArrayHelper
+    public static partial class ByteArrayHelper
     {
         internal const int HighBitIndexOfByte = 0x07;
         internal const int ShiftBitsOfMulity8 = 3;
@@ -19,7 +19,7 @@ namespace Wellazo
             // For 4 bytes and bits 19: 19 >> 3 = 2 whole bytes, and bits & 7 = 3 leftover bits.
             int subBytes = (bits >> ShiftBitsOfMulity8) % len;
             int counter = len - subBytes;
-            var result = new byte[len];
+            var result = (byte[])bytes.Clone();
             int subBits = bits & 7;
             if (subBits != 0)
             {                
@@ -37,11 +37,11 @@ namespace Wellazo
                         // end.
                         nextBits = p[1];
                     }
-                    bytes[0] |= nextBits;
+                    result[0] |= nextBits;
                 }
             }
             if (subBytes == 0) return result;
-            return bytes.Take(counter).Concat(bytes.Skip(counter)).ToArray();
+            return result.Skip(counter).Concat(result.Take(counter)).ToArray();
         }
         /// <summary>
         /// H2L表示 H->L 进行处理
@@ -83,7 +83,7 @@ namespace Wellazo
                 // length since the last match and resets after recording it.
                 for (int i = HighBitIndexOfByte; i >= 0; i--)
                 {
-                    if ((bytes[index] & (1 << i)) != (default1 ? 1 : 0)) ix++;
+                    if (((bytes[index] >> i) & 1) != (default1 ? 1 : 0)) ix++;
                     else
                     {
                         list.Add(ix);

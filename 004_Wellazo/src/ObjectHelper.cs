@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace Wellazo
 {
-    public static class ObjectHelper
+    public static partial class ObjectHelper
     {
         /// <summary>
         /// 使用对象场景：当关闭窗口时候，但是此时相关联的容器还在引用这个窗口时弃用，实际dispose操作不会被执行。

@@ -10,7 +10,7 @@ using System.Data.Entity.Infrastructure;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Data.Entity.Core.Common;
 using Wellazo.DesignPatterns;
-using Wellazo.Data.Conventions;
+using Wellazo.Data.Entity.ModelConfiguration.Conventions;
 using System.Data.Entity.ModelConfiguration.Configuration;
  
 namespace Wellazo.Data.Entity

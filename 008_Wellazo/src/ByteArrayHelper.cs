@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 namespace Wellazo
 {
-    public static class ByteArrayHelper
+    public static partial class ByteArrayHelper
     {
         public static byte[] Escape(this byte[] source,byte escape,IDictionary<byte,byte> replace)
         {

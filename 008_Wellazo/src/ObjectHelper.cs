@@ -9,7 +9,7 @@ namespace Wellazo
 {
     using Attributes;
 
-    public static class ObjectHelper
+    public static partial class ObjectHelper
     {
         public static T ActionHelper<T>(this T obj, Action<T> action)
         {
@@ -59,6 +59,15 @@ namespace Wellazo
             }
         }
 
+        /// <summary>
+        /// 获取表达式所指的字段或属性的名称
+        /// </summary>
+        public static string MemberName<T, U>(T obj, Expression<Func<T, U>> member)
+        {
+            var body = member.Body is UnaryExpression ? ((UnaryExpression)member.Body).Operand : member.Body;
+            return ((MemberExpression)body).Member.Name;
+        }
+
         public static T CreateObjectFrom<T>(IDictionary<string, object> values)
         {
             return (T)CreateObjectFrom(typeof(T), values);
@@ -85,13 +94,12 @@ namespace Wellazo
                 {
                     if (type.GetField(kvp.Key) != null)
                     {
-                        // Passes the whole key/value pair as the value.
-                        SetValue(type.GetField(kvp.Key), o, kvp);
+                        SetValue(type.GetField(kvp.Key), o, kvp.Value);
                     }
                 }
                 else if (pty.CanWrite)
                 {
-                    SetValue(pty, o, kvp);
+                    SetValue(pty, o, kvp.Value);
                 }
             }
             return o;
@@ -104,12 +112,11 @@ namespace Wellazo
 
         private static void SetValue(PropertyInfo p, object o, object v)
         {
-            // A value whose type equals the member type is not a subclass, so it is not set.
-            if (v.GetType().IsSubclassOf(p.PropertyType))
+            if (p.PropertyType.IsInstanceOfType(v))
             {
                 p.SetValue(o, v, null);
             }
-            else if (v.GetType().IsSubclassOf(typeof(IDictionary<string, object>)))
+            else if (v is IDictionary<string, object>)
             {
                 p.SetValue(o, CreateObjectFrom(p.PropertyType, v as IDictionary<string, object>), null);
             }
@@ -117,11 +124,11 @@ namespace Wellazo
 
         private static void SetValue(FieldInfo p, object o, object v)
         {
-            if (v.GetType().IsSubclassOf(p.FieldType))
+            if (p.FieldType.IsInstanceOfType(v))
             {
                 p.SetValue(o, v);
             }
-            else if (v.GetType().IsSubclassOf(typeof(IDictionary<string, object>)))
+            else if (v is IDictionary<string, object>)
             {
                 p.SetValue(o, CreateObjectFrom(p.FieldType, v as IDictionary<string, object>));
             }

@@ -18,7 +18,7 @@ namespace Wellazo.Collections
         public U Value { get;set; }
     }
 
-    public class WeakDictionary<T,U> : IDictionary<T,U> , IWeakRefrenceCollection<KeyValuePair<T,U>> where T : class
+    public class WeakDictionary<T,U> : IDictionary<T,U> , IWeakRefrenceCollection where T : class
     {
         // Fields
         private IDictionary<int, WeakKeyMutableValue<T,U>> weakReferences = new ConcurrentDictionary<int, WeakKeyMutableValue<T,U>>();

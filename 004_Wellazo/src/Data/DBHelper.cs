@@ -93,7 +93,7 @@ namespace Wellazo.Data
         }
 
         public enum DisposeChain { 
-            NoDispose =0 ,DisposeAdapter=2,DisposeAdapterAndCommand=3,DisposeAdapterCommandAndConnection=4
+            NoDispose =0 ,DisposeAdapter=2,DisposeAdapterAndCommand=3,DisposeAdapterCommandAndConnection=4,Conn=DisposeAdapterCommandAndConnection
         }
 
         public static bool IsExistsTable(this IDbConnection connection, string tableName) {

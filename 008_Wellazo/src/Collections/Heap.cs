@@ -165,6 +165,7 @@ namespace Wellazo.Collections
         protected bool Resize(int size)
         {
             byte[] newBuffer = new byte[size];
+            int count = this.Count;
             if (this.Front > this.Tail)
             {
                 Array.Copy(this.buffer, Tail, newBuffer, 0, this.Front - this.Tail + 1);
@@ -172,9 +173,11 @@ namespace Wellazo.Collections
             else if (this.Front < this.Tail)
             {
                 Buffer.BlockCopy(this.buffer, Tail, newBuffer, 0, this.buffer.Length - this.Tail);
-                Buffer.BlockCopy(this.buffer, Front, newBuffer, this.buffer.Length - Tail, this.Front + 1);
+                Buffer.BlockCopy(this.buffer, 0, newBuffer, this.buffer.Length - Tail, this.Front);
             }
             this.buffer = newBuffer;
+            this.tail = 0;
+            this.front = count;
             return true;
         }
 

@@ -66,7 +66,7 @@ namespace Wellazo.Windows.Text
 
             // Clears the scratch box, because a shared box still holds the previous call's
             // content.
-            tmpRtf.Rtf = null;
+            tmpRtf.Clear();
             // A null or empty string pastes nothing, but a shared box is still cleared and its
             // colour restored.
             if (!String.IsNullOrEmpty(str))

@@ -8,7 +8,7 @@ namespace Wellazo.Diagnostics.Loggers
         public IConfigItem Current { get; } = new ConfigItem()
         {
             Sectionalizer = new NameSectionalizer("app"),
-            Level = MessageLevel.ALL,
+            Level = MessageLevel.All,
             Writer = new FileWriter()
         };
     }

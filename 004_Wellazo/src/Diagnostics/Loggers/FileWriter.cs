@@ -23,7 +23,7 @@ namespace Wellazo.Diagnostics.Loggers
             catch (IOException)
             {
             }
-            catch (Exception)
+            catch (System.Exception)
             {
             }
         }
