@@ -40,7 +40,25 @@ namespace PridaDex
 
             // Share-deny-none asks for no exclusive lock, so the open fails only when another
             // process already holds a conflicting one.
-            IntPtr vHandle = _lopen(vFileName, OF_READWRITE | OF_SHARE_DENY_NONE);
+            IntPtr vHandle;
+            try
+            {
+                vHandle = _lopen(vFileName, OF_READWRITE | OF_SHARE_DENY_NONE);
+            }
+            catch (TypeLoadException)
+            {
+                // Without kernel32 (Mono on Linux) the same read/write, share-everything open is
+                // tried through a file stream.
+                try
+                {
+                    File.Open(vFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite).Dispose();
+                    return false;
+                }
+                catch (Exception)
+                {
+                    return true;
+                }
+            }
 
             if (vHandle == HFILE_ERROR)
             {
@@ -68,6 +86,8 @@ namespace PridaDex
 
             try
             {
+                // A bad marker of an earlier key must not fail this one.
+                LastError = "";
                 List<Appointer> m_Appointers = new List<Appointer>();
                 Appointer m_RootAppointer = new Appointer();
                 Appointer m_MaxAppointer=new Appointer ();

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using Wellazo;
-using WellazoWord;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
 
@@ -288,7 +287,7 @@ namespace PridaDex
 
                     return vApt.ErrorInfo;
                 }
-                catch (Exception ee)
+                catch (System.Exception ee)
                 {
                     return ee.Message; 
                 }

@@ -5,13 +5,12 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Xml.XPath;
 using Wellazo;
-using Wellazo.Word;
 using Word = Microsoft.Office.Interop.Word;
 using Office = Microsoft.Office.Core;
 
 namespace PridaDex
 {
-    public partial class WordPing : Wellazo.IPing
+    public partial class WordPing : IPing
     {
         /// <summary>
         ///插入图片类型 
@@ -351,7 +350,7 @@ namespace PridaDex
                     ((Word._Document)wordDocTmp).Close(ref Missing, ref Missing, ref Missing);
                     // Releasing the COM reference lets Word drop its hold on the copy before the
                     // file is deleted.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(wordDocTmp);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(wordDocTmp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(wordDocTmp);
                     wordDocTmp = null;
                     
                 }

@@ -2,17 +2,11 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
-using WellazoMicrosoft.Office;
 using Wdg = Microsoft.Office.Interop.Word;
-using Wellazo.Windows.UI;
 using System.Windows.Forms;
 using Point = System.Drawing.Point;
 
-using ToolSet = Wellazo.Office.Word.Ping.Utility;
-using Alpaca = Wellazo.Shares;
 using System.Drawing;
-using Wellazo.Office.Word.Ping;
-using Wellazo.MediaSet;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace PridaDex
@@ -218,10 +212,9 @@ namespace PridaDex
             {
                 if (m_WordApp == null)
                 {
-                    // The word processor is bound late through its ProgID, so any installed
-                    // version answers it. If the ProgID is not registered, GetTypeFromProgID
-                    // returns null and CreateInstance throws ArgumentNullException.
-                    dynamic oWordApp = Activator.CreateInstance(Type.GetTypeFromProgID("Word.Application"));
+                    // The word processor is started through the interop class, which COM activates
+                    // on Windows (a ProgID lookup is not available under Mono).
+                    dynamic oWordApp = new Microsoft.Office.Interop.Word.Application();
                     // The instance is kept hidden so that automation never puts a window in front
                     // of the user.
                     oWordApp.Visible = false;
@@ -316,6 +309,27 @@ namespace PridaDex
                 { WdFieldType.wdFieldUserAddress, "用户信息" },
                 { WdFieldType.wdFieldUserInitials, "用户信息" },
                 { WdFieldType.wdFieldUserName, "用户信息" },
+            };
+        }
+
+        /// <summary>
+        /// Word's margin presets by name, each as left, right, top and bottom in points, written
+        /// "F2" as CompareMarginType compares them.
+        /// </summary>
+        private static void InitializeMarginTypes()
+        {
+            List<string> Margins(float left, float right, float top, float bottom)
+            {
+                return new List<string> { left.ToString("F2"), right.ToString("F2"), top.ToString("F2"), bottom.ToString("F2") };
+            }
+            m_PageMarginTypes = new Dictionary<string, List<string>>()
+            {
+                { "普通", Margins(90, 90, 72, 72) },
+                { "窄", Margins(36, 36, 36, 36) },
+                { "适中", Margins(54, 54, 72, 72) },
+                { "宽", Margins(144, 144, 72, 72) },
+                { "镜像", Margins(90, 72, 72, 72) },
+                { "Office 2003 默认值", Margins(90, 90, 72, 72) },
             };
         }
     }

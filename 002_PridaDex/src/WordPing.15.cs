@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 
 using Wellazo;
-using Wellazo.Model;
 
-using Wellazo.Office.Word;
 
 namespace PridaDex
 {
@@ -350,6 +348,33 @@ namespace PridaDex
             #endregion
 
             #endregion
+        }
+
+        /// <summary>
+        /// 文档样式集：Attributes[0] 为样式集名称（DocStyleSets 的键），该样式集中每个样式在文档中的说明须与表中一致
+        /// </summary>
+        public static string TextStyle(Document WordDoc, Appointer vApt)
+        {
+            try
+            {
+                // A style set name that is not in the table fails the rule.
+                if (!DocStyleSets.ContainsKey(vApt.Attributes[0]))
+                {
+                    return vApt.ErrorInfo;
+                }
+                foreach (KeyValuePair<string, string> style in DocStyleSets[vApt.Attributes[0]])
+                {
+                    if (((Style)WordDoc.Styles[style.Key]).Description != style.Value)
+                    {
+                        return vApt.ErrorInfo;
+                    }
+                }
+                return "";
+            }
+            catch (System.Exception ex)
+            {
+                return ex.Message;
+            }
         }
 
         #endregion

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace PridaDex
 {
-    public partial class WordPing : Wellazo.Office.IPing
+    public partial class WordPing : IPing
     {
         /// <summary>
         /// 核对文档中的水印
@@ -13,7 +13,7 @@ namespace PridaDex
         /// <param name="WordDoc">Word文档</param>
         /// <param name="vApt">核对器</param>
         /// <returns>返回错误信息，为空则成功</returns>
-        public static string Watermark(Document WordDoc, Wellazo.Office.Appointer vApt)
+        public static string Watermark(Document WordDoc, Appointer vApt)
         {
             string rtn;
             try
@@ -235,7 +235,7 @@ namespace PridaDex
         /// <param name="WordDoc">Word文档</param>
         /// <param name="vApt">核对器</param>
         /// <returns>返回错误信息，为空则成功</returns>
-        public static string PageHeadFoot(Document WordDoc, Wellazo.Office.Appointer vApt)
+        public static string PageHeadFoot(Document WordDoc, Appointer vApt)
         {
             string rtn;
             string value;
@@ -466,10 +466,10 @@ namespace PridaDex
                     if (Index != "")
                         if (veb_value.StartsWith(Index) || veb_value.EndsWith(Index))
                             veb_value = veb_value.Replace(Index, "");
-                    // NotSame requires the text to be exactly equal to the expected text, and
+                    // Whole requires the text to be exactly equal to the expected text, and
                     // Contain requires the text to contain it; an empty expected text always
                     // satisfies Contain, and other match types skip the text check.
-                    if (item_matchtype == MatchType.NotSame)
+                    if (item_matchtype == MatchType.Whole)
                     {
                         if (veb_value != item_text)
                         {

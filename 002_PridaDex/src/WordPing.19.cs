@@ -406,7 +406,7 @@ namespace PridaDex
                     return vApt.ErrorInfo;
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // The exception text becomes the result. Since it is not empty, the caller treats
                 // it as a failed rule.
@@ -467,7 +467,7 @@ namespace PridaDex
                     // Reached only when every selected paragraph matched.
                     return "";
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     // As in FootEndNote, an exception ends the check with its message as the
                     // failure text.

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Wellazo;
-using Wellazo.Model;
 using Wellazo.Windows;
 using Microsoft.Office.Interop.Word;
 
 namespace PridaDex
 {
-    public class WordPing : IPing
+    public partial class WordPing : IPing
     {
         /// <summary>
         /// Returns the configured error text when the table is missing or differs from the
@@ -213,7 +212,7 @@ namespace PridaDex
                     return "";
                 });
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Any COM or parsing failure is reported as its message instead of the configured
                 // error, so the caller never gets an empty text for it.

@@ -96,14 +96,14 @@ namespace PridaDex
                         // An empty width or height means that dimension is not checked.
                         if (sHeight != "")
                         {
-                            if (!DratetraWordHelper.CompareNumber(WordDoc.Application, lInShape4Cur.Height, sHeight, null))
+                            if (!CompareNumber(WordDoc.Application, lInShape4Cur.Height, sHeight, null))
                             {
                                 return vApt.ErrorInfo;
                             }
                         }
                         if (sWidth != "")
                         {
-                            if (!DratetraWordHelper.CompareNumber(WordDoc.Application, lInShape4Cur.Width, sWidth, null))
+                            if (!CompareNumber(WordDoc.Application, lInShape4Cur.Width, sWidth, null))
                             {
                                 return vApt.ErrorInfo;
                             }
@@ -185,7 +185,7 @@ namespace PridaDex
                         string realTxt = "";
                         for (int j = 1; j <= lInShape4Cur.SmartArt.Nodes.Count; j++)
                         {
-                            realTxt += DratetraWordHelper.GetSmartNodesText(lInShape4Cur.SmartArt.Nodes[j]);
+                            realTxt += GetSmartNodesText(lInShape4Cur.SmartArt.Nodes[j]);
                         }
 
                         // Content is a comma-separated list; each piece must appear somewhere in
@@ -237,7 +237,7 @@ namespace PridaDex
         {
             try
             {
-                return wordDoc.Dyanmic<Document, string>(WordDoc =>
+                return wordDoc.Dyanmic<Document, string>((dynamic WordDoc) =>
                 {
                     MsoFillType fillType = MsoFillType.msoFillSolid;
                     bool isFill = false;

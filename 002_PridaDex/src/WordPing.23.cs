@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Wellazo;
 using Wellazo.Windows;
-using Wellazo.Office.Word;
 using System.Xml.Linq;
 using Microsoft.Office.Interop.Word;
 using System.Drawing;
@@ -176,7 +175,7 @@ namespace PridaDex
                 // text is returned.
                 return find ? "" : vApt.ErrorInfo;
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 // Any exception is reported as its message rather than the configured error text,
                 // so callers cannot tell it from a real check result apart from its content.
@@ -289,7 +288,7 @@ namespace PridaDex
                     return vApt.ErrorInfo;
                 return "";
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 return e.Message;
             }

@@ -11,7 +11,6 @@ using Wellazo;
 using Microsoft.Office.Interop.Word;
 
 using PridaDex;
-using Office2007;
 
 using Microsoft.Win32;
 using System.Windows.Forms;

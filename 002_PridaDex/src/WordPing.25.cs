@@ -3,7 +3,6 @@ using System.Linq;
 using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
-using DratetraWord;
 
 namespace PridaDex
 {
@@ -11,6 +10,11 @@ namespace PridaDex
     {
         private sealed partial class AppointmentHolder
         {
+            /// <summary>
+            /// The rule that Validate checks.
+            /// </summary>
+            internal Appointer PendingAppointment { get; set; }
+
             /// <summary>
             /// Checks the first text box or word-art shape whose text, with paragraph marks
             /// removed, equals Attributes[0]. Returns ErrorInfo on the first rule that fails, ""

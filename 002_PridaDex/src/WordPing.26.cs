@@ -1,7 +1,6 @@
 using Wellazo.Drawing;
 using Wellazo.Office;
 using Microsoft.Office.Interop.Word;
-using PridaDex.Controls;
 using Paragraphs = Microsoft.Office.Interop.Word.Paragraphs;
 using System.IO;
 

@@ -281,6 +281,7 @@ namespace PridaDex
                 case "PARAFORMAT":
                 case "DELIMITERTYPE":
                 case "TEXTCHARACTER":
+                case "SETCHAR":
                     int no;
                     // A numeric first attribute is a paragraph number; otherwise it is text looked
                     // up as a substring within paragraphs.

@@ -206,6 +206,60 @@ namespace PridaDex
 
         #region Word主要函数
         /// <summary>
+        /// 评分：按约定检查考生文件夹中的Word文档，返回得分（满分 × 通过要点的权值 / 权值之和）
+        /// </summary>
+        public int Ping()
+        {
+            if (!CheckFolder())
+            {
+                return 0;
+            }
+            // Blank lines carry nothing; left in, the parser would give them to the rule before them.
+            List<string> lines = AnsCont.Split(m_SplitStr.ToCharArray()).Where(line => line.Trim() != "").ToList();
+            List<Appointer> appointers = DratetraWordHelper.GetAppointersByAppointerText(lines, TestPath);
+            if (!CheckRule(appointers))
+            {
+                return 0;
+            }
+            Appointers = appointers;
+            double passedWeight = 0;
+            try
+            {
+                InitliazeBuffer(appointers);
+                foreach (Appointer vApt in appointers)
+                {
+                    // A #MAX group passes when one of its rules passes; it weighs its first rule's weight.
+                    List<Appointer> rules = vApt.SubAppointers.Count > 0 ? vApt.SubAppointers : new List<Appointer> { vApt };
+                    string error = "";
+                    foreach (Appointer rule in rules)
+                    {
+                        // A rule whose document could not be opened fails with its own message.
+                        error = WordDocuments.ContainsKey(rule.FileName.ToString().ToUpper()) ? ExecuteGrading(rule) : rule.ErrorInfo;
+                        if (error == "")
+                        {
+                            break;
+                        }
+                    }
+                    vApt.Res = error == "";
+                    if (vApt.Res)
+                    {
+                        passedWeight += vApt.Weight;
+                    }
+                    else
+                    {
+                        m_showError.Append(error).Append("\r");
+                        m_GradingMessage.Append(vApt.NameString).Append("：").Append(error).Append("\r");
+                    }
+                }
+            }
+            finally
+            {
+                FinalizeGrading();
+            }
+            return TotalWeight == 0 ? 0 : (int)(GetTotalScore * passedWeight / TotalWeight);
+        }
+
+        /// <summary>
         /// 分析语法
         /// </summary>
         /// <param name="vApt"></param>
@@ -225,164 +279,165 @@ namespace PridaDex
                 {
 
                     case "BORDERSHADING":
-                        functionName = this.BorderShading(WordDoc, vApt);
+                        functionName = BorderShading(WordDoc, vApt);
                         break;
                     case "ITEMBULLETNUMBER":
-                        functionName = this.ItemBulletNumber(WordDoc, vApt);
+                        functionName = ItemBulletNumber(WordDoc, vApt);
                         break;
                     case "COLUMNBREAK":
-                        functionName = this.ColumnBreak(WordDoc, vApt);
+                        functionName = ColumnBreak(WordDoc, vApt);
                         break;
                     case "TABLEFORMAT":
-                        functionName = this.TableFormat(WordDoc, vApt);
+                        functionName = TableFormat(WordDoc, vApt);
                         break;
                     case "TABLECHARACTER":
-                        functionName = this.TableCharacter(WordDoc, vApt);
+                        functionName = TableCharacter(WordDoc, vApt);
                         break;
                     case "TABLECELLBORDER":
-                        functionName = this.TableCellBorder(WordDoc, vApt);
+                        functionName = TableCellBorder(WordDoc, vApt);
                         break;
                     case "COTEBREAK":
-                        functionName = this.CoteBreak(WordDoc, vApt);
+                        functionName = CoteBreak(WordDoc, vApt);
                         break;
                     case "SETPARA":
-                        functionName = this.SetPara(WordDoc, vApt);
+                        functionName = SetPara(WordDoc, vApt);
                         break;
                     case "FINDWORDSTR":
-                        functionName = this.FindWordStr(WordDoc, vApt);
+                        functionName = FindWordStr(WordDoc, vApt);
                         break;
                     case "LISTLEVELS":
-                        functionName = this.ListLevels(WordDoc, vApt);
+                        functionName = ListLevels(WordDoc, vApt);
                         break;
                     case "NAME":
-                        functionName = this.Name(WordDoc, vApt);
+                        functionName = Name(WordDoc, vApt);
                         break;
                     case "THEME":
-                        functionName = this.TheMe(WordDoc, vApt);
+                        functionName = TheMe(WordDoc, vApt);
                         break;
                     case "INSERTLINK":
-                        functionName = this.InsertLink(WordDoc, vApt);
+                        functionName = InsertLink(WordDoc, vApt);
                         break;
                     case "INSERTCOVER":
-                        functionName = this.InsertCover(WordDoc, vApt);
+                        functionName = InsertCover(WordDoc, vApt);
                         break;
                     case "TEXTCHARACTER":
-                        functionName = this.TextCharacter(WordDoc, vApt);
+                        functionName = TextCharacter(WordDoc, vApt);
                         break;
                     case "SETSCRIPT":
-                        functionName = this.SetScript(WordDoc, vApt);
+                        functionName = SetScript(WordDoc, vApt);
                         break;
                     case "CHARFORMAT":
-                        functionName = this.CharFormat(WordDoc, vApt);
+                        functionName = CharFormat(WordDoc, vApt);
                         break;
                     case "INSERTPINYIN":
-                        functionName = this.InsertPinyin(WordDoc, vApt);
+                        functionName = InsertPinyin(WordDoc, vApt);
                         break;
                     case "INPUTTABLE":
-                        functionName = this.InputTable(WordDoc, vApt);
+                        functionName = InputTable(WordDoc, vApt);
                         break;
                     case "TABLEROWCOL":
-                        functionName = this.TableRowCol(WordDoc, vApt);
+                        functionName = TableRowCol(WordDoc, vApt);
                         break;
                     case "TABLEALIGN":
-                        functionName = this.TableAlign(WordDoc, vApt);
+                        functionName = TableAlign(WordDoc, vApt);
                         break;
                     case "TABLEFORMULA":
-                        functionName = this.TableFormula(WordDoc, vApt);
+                        functionName = TableFormula(WordDoc, vApt);
                         break;
                     case "INSERTWORDART":
-                        functionName = this.InsertWordArt(WordDoc, vApt);
+                        functionName = InsertWordArt(WordDoc, vApt);
                         break;
                     case "INSERTPHOTO":
                         // Pictures compare against the extra files, and those files are deleted
                         // during finalization.
-                        functionName = this.InsertPhoto(WordDoc, vApt, ExtFiles);
+                        functionName = InsertPhoto(WordDoc, vApt, ExtFiles);
                         break;
                     case "INSERTCHOPIC":
-                        functionName = this.InsertChoPic(WordDoc, vApt);
+                        functionName = InsertChoPic(WordDoc, vApt);
                         break;
                     case "CHOPICFRAME":
-                        functionName = this.ChoPicFrame(WordDoc, vApt);
+                        functionName = ChoPicFrame(WordDoc, vApt);
                         break;
                     case "SETSMARTART":
-                        functionName = this.SetSmartArt(WordDoc, vApt);
+                        functionName = SetSmartArt(WordDoc, vApt);
                         break;
                     case "SETCHAR":
-                        functionName = this.SetChar(WordDoc, vApt);
+                        // Setting characters is the character-format check under another name.
+                        functionName = TextCharacter(WordDoc, vApt);
                         break;
                     case "WATERMARK":
-                        functionName = this.Watermark(WordDoc, vApt);
+                        functionName = Watermark(WordDoc, vApt);
                         break;
                     case "PAGEHEADFOOT":
-                        functionName = this.PageHeadFoot(WordDoc, vApt);
+                        functionName = PageHeadFoot(WordDoc, vApt);
                         break;
                     case "PAGESETUP":
-                        functionName = this.PageSetup(WordDoc, vApt);
+                        functionName = PageSetup(WordDoc, vApt);
                         break;
                     case "MANUSCRIPT":
-                        functionName = this.Manuscript(WordDoc, vApt);
+                        functionName = Manuscript(WordDoc, vApt);
                         break;
                     case "DELIMITERTYPE":
-                        functionName = this.DelimiterType(WordDoc, vApt);
+                        functionName = DelimiterType(WordDoc, vApt);
                         break;
                     case "SETPAGENUMBER":
-                        functionName = this.SetPagenumber(WordDoc, vApt);
+                        functionName = SetPagenumber(WordDoc, vApt);
                         break;
                     case "PAGENUMBERSTYLE":
-                        functionName = this.PagenumberStyle(WordDoc, vApt);
+                        functionName = PagenumberStyle(WordDoc, vApt);
                         break;
                     case "OUTLINELEVELS":
-                        functionName = this.OutlineLevels(WordDoc, vApt);
+                        functionName = OutlineLevels(WordDoc, vApt);
                         break;
                     case "TABLESOFCONTENTS":
-                        functionName = this.TablesOfContents(WordDoc, vApt);
+                        functionName = TablesOfContents(WordDoc, vApt);
                         break;
                     case "FOOTENDNOTE":
-                        functionName = this.FootEndNote(WordDoc, vApt);
+                        functionName = FootEndNote(WordDoc, vApt);
                         break;
                     case "PARAFORMAT":
-                        functionName = this.ParaFormat(WordDoc, vApt);
+                        functionName = ParaFormat(WordDoc, vApt);
                         break;
                     case "TEXTFORMAT":
-                        functionName = this.TextFormat(WordDoc, vApt);
+                        functionName = TextFormat(WordDoc, vApt);
                         break;
                     case "INPUTTEXT":
-                        functionName = this.InputText(WordDoc, vApt);
+                        functionName = InputText(WordDoc, vApt);
                         break;
                     case "INSERTOBJECT":
-                        functionName = this.InsertObject(WordDoc, vApt);
+                        functionName = InsertObject(WordDoc, vApt);
                         break;
                     case "INSERTSMARTART":
-                        functionName = this.InsertSmartArt(WordDoc, vApt);
+                        functionName = InsertSmartArt(WordDoc, vApt);
                         break;
                     case "DROPCHAR":
-                        functionName = this.DropChar(WordDoc, vApt);
+                        functionName = DropChar(WordDoc, vApt);
                         break;
                     case "BACKGROUND":
-                        functionName = this.Background(WordDoc, vApt);
+                        functionName = Background(WordDoc, vApt);
                         break;
                     case "INSERTTEXTFRAME":
-                        functionName = this.InsertTextFrame(WordDoc, vApt);
+                        functionName = InsertTextFrame(WordDoc, vApt);
                         break;
                     case "INSERTDOMAIN":
-                        functionName = this.InsertDomain(WordDoc, vApt);
+                        functionName = InsertDomain(WordDoc, vApt);
                         break;
                     case "INSERTCHART":
-                        functionName = this.InsertChart(WordDoc, vApt);
+                        functionName = InsertChart(WordDoc, vApt);
                         break;
                     case "TABLEAUTOFORMAT":
-                        functionName = this.TableAutoFormat(WordDoc, vApt);
+                        functionName = TableAutoFormat(WordDoc, vApt);
                         break;
                     case "TEXTSTYLE":
-                        functionName = this.TextStyle(WordDoc, vApt);
+                        functionName = TextStyle(WordDoc, vApt);
                         break;
                     case "MAILMERGE":
                         // Mail merge gets every open document, because it may need to compare more
                         // than one file.
-                        functionName = this.MailMerge(WordDoc, vApt, WordDocuments);
+                        functionName = MailMerge(WordDoc, vApt, WordDocuments);
                         break;
                     case "PARAGRAPH":
-                        functionName = this.Paragraph(WordDoc, vApt);
+                        functionName = Paragraph(WordDoc, vApt);
                         break;
                     default:
                         functionName = "未知的约定函数：" + vApt.Name;
@@ -419,7 +474,7 @@ namespace PridaDex
                     WordApp.DisplayAlerts = WdAlertLevel.wdAlertsNone;
                     doc.Close();
                     // Releasing the COM wrapper lets the Word process exit once Quit is called.
-                    Marshal.ReleaseComObject(WordDocuments[doclist[i]]);
+                    if (Marshal.IsComObject(WordDocuments[doclist[i]])) Marshal.ReleaseComObject(WordDocuments[doclist[i]]);
                     WordDocuments[doclist[i]] = null;
                     WordDocuments.Remove(doclist[i]);
                 }
@@ -438,7 +493,7 @@ namespace PridaDex
                 }
                 WordApp.DisplayAlerts = WdAlertLevel.wdAlertsNone;
                 wordApp.Quit();
-                Marshal.ReleaseComObject(WordApp);
+                if (Marshal.IsComObject(WordApp)) Marshal.ReleaseComObject(WordApp);
                 WordApp = null;
             }
             for (int i = 0; i < ExtFiles.Count; i++)

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using Wellazo.Office.Word.Instance;
 using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Word;
 using Style = Microsoft.Office.Interop.Word.Style;
-using Wellazo.Model;
 using System.Windows.Forms;
-using Wellazo.Windows.Util;
 
 namespace PridaDex
 {
@@ -14,17 +11,6 @@ namespace PridaDex
     /// </summary>
     public partial class WordPing : IPing
     {
-
-
-        /// <summary>
-        /// 页边距类型
-        /// </summary>
-        public static Dictionary<string, List<string>> PageMarginTypes
-        {
-            get;
-            private set;
-        }
-
 
 
         /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Wellazo;
-using Wellazo.Word;
 using Wellazo.Windows;
-using Wellazo.Model;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace PridaDex

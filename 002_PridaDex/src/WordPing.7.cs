@@ -261,7 +261,7 @@ namespace PridaDex
                     return "";
                 }
 
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     return ex.Message;
                 }

@@ -7,16 +7,6 @@ namespace PridaDex
     public partial class WordPing : IPing
     {
         /// <summary>
-        /// Lookup from the text of an "SH" attribute to an autoshape type. A key that is absent
-        /// makes the shape check fail rather than throw.
-        /// </summary>
-        public static Dictionary<string, MsoAutoShapeType> AutoShapeTypes
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
         /// Returns an empty string on a match, vApt.ErrorInfo when no diagram qualifies, or an
         /// exception message. Attributes[0] must hold "category.layout"; without a '.' the
         /// Substring call throws and the catch returns its message.

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Office.Interop.Word;
 using _Application = Microsoft.Office.Interop.Word.Application;
 using Word = Microsoft.Office.Interop.Word;
-using Ntk.Compatible;
-using Ntk.Base.ProcessWorkItem;
-using Ntk.Base.Form.Office;
 
 namespace PridaDex
 {

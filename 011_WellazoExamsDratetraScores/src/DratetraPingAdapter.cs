@@ -27,7 +27,7 @@ namespace Wellazo.Exams.Dratetra.Scores
         {
             if (type == null)
             {
-                throw new Exception("未找到合适的评分程序");
+                throw new System.Exception("未找到合适的评分程序");
             }
 
             try
@@ -48,7 +48,7 @@ namespace Wellazo.Exams.Dratetra.Scores
                 message = type.GetProperty("ShowErr").GetGetMethod().Invoke(ping, new object[] {}) as string;
                 return result;
             }
-            catch (Exception exp)
+            catch (System.Exception exp)
             {
                 // Any reflection or grading failure is reported as the hint text with a score of
                 // 0; only a null type throws.

@@ -34,7 +34,7 @@ namespace Wellazo.Exams.Dratetra.Scores
                     return s;
                 }
             }
-            catch (Exception)
+            catch (System.Exception)
             {
                 // Any failure, including a type name that cannot be resolved, yields null instead
                 // of an exception.

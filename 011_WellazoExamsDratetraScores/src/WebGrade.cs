@@ -42,7 +42,7 @@ namespace Wellazo.Exams.Dratetra.Scores
                     {
                         valid = true;
                     }
-                    if (trimmedLine.IndexOf("#E") >= 0)
+                    if (trimmedLine == "#E")
                     {
                         string rulecontent = "";
                         while(stack.Count>0)

@@ -169,7 +169,7 @@ namespace SolmeZa
             string tS = tR.RegxGetInfo2Str(sSql + "\r", @"S=([\s\S]+?)[\n\r]+", 1);
             // The C= pattern is anchored at the start so that the BC= and CT= options are not read
             // as a colour.
-            string tC = tR.RegxGetInfo2Str(sSql + "\r", @"^C=([\s\S]+?)[\n\r]+", 1);
+            string tC = tR.RegxGetInfo2Str(sSql + "\r", @"(?m)^C=([\s\S]+?)[\n\r]+", 1);
             string tB = tR.RegxGetInfo2Str(sSql + "\r", @"B=([\s\S]+?)[\n\r]+", 1);
             string tU = tR.RegxGetInfo2Str(sSql + "\r", @"U=([\s\S]+?)[\n\r]+", 1);
             string tI = tR.RegxGetInfo2Str(sSql + "\r", @"I=([\s\S]+?)[\n\r]+", 1);

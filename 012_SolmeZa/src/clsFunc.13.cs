@@ -254,7 +254,7 @@ namespace SolmeZa
             string dSql = tR.RegxGetInfo2Str(sSql + "\r", "GIW=([\\s\\S]+?)[\\n\\r]+", 1);
             // The anchor stops this from matching the "T=" inside "PGT=" or "PT=". Without it the
             // fill type check would read the wrong line.
-            string sGVT = tR.RegxGetInfo2Str(sSql + "\r", "^T=([\\s\\S]+?)[\\n\\r]+", 1);
+            string sGVT = tR.RegxGetInfo2Str(sSql + "\r", "(?m)^T=([\\s\\S]+?)[\\n\\r]+", 1);
             string sFCI = tR.RegxGetInfo2Str(sSql + "\r", "FCI=([\\s\\S]+?)[\\n\\r]+", 1);
             string sBCI = tR.RegxGetInfo2Str(sSql + "\r", "BCI=([\\s\\S]+?)[\\n\\r]+", 1);
             string sGC = tR.RegxGetInfo2Str(sSql + "\r", "GC=([\\s\\S]+?)[\\n\\r]+", 1);

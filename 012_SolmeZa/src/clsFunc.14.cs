@@ -6,7 +6,6 @@ namespace SolmeZa
 {
     partial class clsFunc
     {
-        ClsRegx tR = new ClsRegx();
         string cl2RGBstr(int colorValue)
         {
 

@@ -53,9 +53,9 @@ namespace SolmeZa
                 sPara = dotStr1[i].Trim().ToUpper();
                 if (sPara == "")
                     continue;
-                // This takes the text after the first '=', '>' or '<'. "F!=ARIAL" gives "ARIAL"
-                // and "S=12" gives "12".
-                sharpStr = tR.RegxGetInfo2Str(sPara, @"[=><]([\s\S]+)[\n\r]?", 1).Trim();
+                // This takes the text after the run of '=', '>' and '<'. "F!=ARIAL" gives "ARIAL",
+                // "S=12" gives "12" and "S>=12" gives "12".
+                sharpStr = tR.RegxGetInfo2Str(sPara, @"[=><]+([\s\S]+)[\n\r]?", 1).Trim();
                 // The first letter picks the rule. Rules run in order, and the first failure
                 // returns its error text. Unknown letters are ignored.
                 switch (sPara.Substring(0, 1).ToUpper())

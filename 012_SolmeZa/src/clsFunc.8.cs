@@ -146,7 +146,8 @@ namespace SolmeZa
                 }
                 if (!bFound)
                 {
-                    return "不存在表样式";
+                    RetrnValue = "不存在表样式";
+                    return RetrnValue;
                 }
             }
             else

@@ -105,6 +105,7 @@ namespace SolmeZa
                         Microsoft.Office.Interop.Excel.PivotField pvFld = pColFields.Item(j);
                         if (!Mlist.Contains<string>(pvFld.Name))
                         {
+                            RetrnValue = rtrnvlue;
                             return rtrnvlue;
                         }
                         sPSrowname = sPSrowname + pvFld.Name + ",";

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
-using PingCode;
 
 namespace SolmeZa
 {

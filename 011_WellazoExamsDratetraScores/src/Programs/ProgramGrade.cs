@@ -27,7 +27,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Programs
                     {
                         canAppend = true;
                     }
-                    if (trimmedLine.IndexOf("#E") >= 0)
+                    if (trimmedLine == "#E")
                     {
                         string rulecontent = "";
                         while (stack.Count > 0)

@@ -29,7 +29,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Programs
                         this.Weight = w;
                         var sb = new StringBuilder();
                         // Body is all lines up to the #E line, joined with line breaks.
-                        while ((firstLine = reader.ReadLine()) != null && firstLine.IndexOf("#E") < 0)
+                        while ((firstLine = reader.ReadLine()) != null && firstLine.Trim() != "#E")
                         {
                             if (sb.Length > 0)
                             {
@@ -59,14 +59,14 @@ namespace Wellazo.Exams.Dratetra.Scores.Programs
                     var line = reader.ReadLine();
                     while (line != null)
                     {
-                        if (rule.Trim().IndexOf("|") == 0)
+                        if (line.Trim().IndexOf("|") == 0)
                         {
                             if (sRule.Length > 0)
                             {
                                 sRule += "\r\n";
                             }
                             // In the "|" form each line has its leading '|' removed, and "\|"
-                            // inside a line becomes a line break.
+                            // inside a line becomes a line break; other lines are skipped.
                             sRule += line.Replace(@"\|", "\r\n").Trim().Substring(1);
                         }
                         line = reader.ReadLine();

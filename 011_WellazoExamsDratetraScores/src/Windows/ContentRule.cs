@@ -24,11 +24,10 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
                 return false;
             }
 
-            using (var reader = new StreamReader(GetPath(File)))
+            // The whole file is searched, read as GB2312 unless it starts with a byte order mark.
+            using (var reader = new StreamReader(GetPath(File), System.Text.Encoding.GetEncoding("gb2312")))
             {
-                // Only the first line of the file is searched for Content, so a Content that spans
-                // lines after a ^P replacement cannot match it.
-                var r = reader.ReadLine().IndexOf(Content) >= 0;
+                var r = reader.ReadToEnd().IndexOf(Content) >= 0;
                 if (!r)
                 {
                     Message = "文件内容错误";

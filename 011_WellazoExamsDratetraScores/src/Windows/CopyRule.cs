@@ -47,14 +47,18 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
 
                         using (var sourceStream = new FileStream(path, FileMode.Open, FileAccess.Read))
                         {
+                            // The destination is read only while the source has bytes, so the
+                            // next source goes on from the right place.
                             do
                             {
-                                destByte = destStream.ReadByte();
                                 sourceByte = sourceStream.ReadByte();
+                                destByte = sourceByte == -1 ? -1 : destStream.ReadByte();
                             }
-                            while (destByte != -1 && sourceByte != -1 && destByte == sourceByte);
+                            while (sourceByte != -1 && destByte == sourceByte);
                         }
+                        if (destByte != sourceByte) break;
                     }
+                    if (destByte == sourceByte) destByte = destStream.ReadByte();
                 }
                 // After the last source both reads return -1 when the lengths and bytes agree; any
                 // mismatch or extra data leaves them unequal.

@@ -5,8 +5,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
     {
         public override bool Score()
         {
-            // Checks only for a folder, whatever IsFileRule holds.
-            var result = Directory.Exists(GetPath(File));
+            // A leading '*' (IsFileRule) asks for a new file, otherwise for a new folder.
+            var result = IsFileRule ? System.IO.File.Exists(GetPath(File)) : Directory.Exists(GetPath(File));
             if (!result)
             {
                 Message = "创建文件/文件夹错误";
