@@ -6,6 +6,7 @@ namespace Tests.Scores
     /// Each grader as FrmGrade reaches it: ScoreFactory.Create with the question type's ScoreType
     /// and WrapperType as the database holds them, then Score on the candidate's folder.
     /// </summary>
+    [Collection("Word grading")]
     public class ScoreFactoryTests
     {
         [Fact]

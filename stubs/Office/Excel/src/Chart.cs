@@ -156,13 +156,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             get { return series.Count; }
         }
-
-        public Series NewSeries()
-        {
-            var one = new Series { Name = "系列" + (series.Count + 1) };
-            series.Add(one);
-            return one;
-        }
     }
 
     [DataContract]
@@ -178,18 +171,10 @@ namespace Microsoft.Office.Interop.Excel
 
         public string FormulaLocal { get { return formulaLocal; } set { formulaLocal = value; } }
 
-        /// <summary>Given as an array or a range; read as a 1-based array, as Excel gives it.</summary>
-        public dynamic Values { get { return OneBased(values); } set { values = Kept((object)value); } }
+        /// <summary>Read as a 1-based array, as Excel gives it.</summary>
+        public dynamic Values { get { return OneBased(values); } set { values = ((Array)value).Cast<object>().ToArray(); } }
 
-        public dynamic XValues { get { return OneBased(xValues); } set { xValues = Kept((object)value); } }
-
-        static object[] Kept(object value)
-        {
-            var range = value as Range;
-            if (range != null)
-                return Enumerable.Range(1, range.Count).Select(i => (object)range.get__Default(i).Value).ToArray();
-            return ((Array)value).Cast<object>().ToArray();
-        }
+        public dynamic XValues { get { return OneBased(xValues); } set { xValues = ((Array)value).Cast<object>().ToArray(); } }
 
         static Array OneBased(object[] items)
         {

@@ -156,16 +156,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Value
         {
-            get
-            {
-                if (Areas.Count == 1 && First.Size == 1)
-                    return Common(c => c.Value);
-                var values = (object[,])Array.CreateInstance(typeof(object), new[] { First.R2 - First.R1 + 1, First.C2 - First.C1 + 1 }, new[] { 1, 1 });
-                for (int r = First.R1; r <= First.R2; r++)
-                    for (int c = First.C1; c <= First.C2; c++)
-                        values[r - First.R1 + 1, c - First.C1 + 1] = (Sheet.CellAt(r, c, false) ?? Microsoft.Office.Interop.Excel.Cell.Blank).Value;
-                return values;
-            }
+            get { return Common(c => c.Value); }
             set
             {
                 object v = Typed((object)value);
@@ -176,7 +167,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A formula ("=...") is kept beside the cell's value; other text is entered as a value.</summary>
         public dynamic Formula
         {
-            get { return Common(c => c.Formula ?? (c.Value == null ? "" : c.Text())); }
+            get { return Common(c => c.Formula ?? c.Text("General")); }
             set
             {
                 var text = Convert.ToString((object)value, CultureInfo.InvariantCulture);

@@ -131,29 +131,13 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic PivotFields(object Index = null)
         {
             if (StandIn.Missing(Index))
-                return new PivotFields(fields.Where(f => f.Source == null).ToList());
+                return new PivotFields(fields);
             if (!(Index is string))
                 return StandIn.At(fields, Index);
-            var field = fields.FirstOrDefault(f => f.Name == (string)Index && f.Source == null);
+            var field = fields.FirstOrDefault(f => f.Name == (string)Index);
             if (field == null)
                 fields.Add(field = new PivotField { Name = (string)Index });
             return field;
-        }
-
-        /// <summary>A data field over Field, with its caption ("求和项:销量") and summary function.</summary>
-        public PivotField AddDataField(object Field, object Caption = null, object Function = null)
-        {
-            var source = (PivotField)Field;
-            var data = new PivotField
-            {
-                Name = StandIn.Missing(Caption) ? source.Name : (string)Caption,
-                Source = source.Name,
-                Orientation = XlPivotFieldOrientation.xlDataField
-            };
-            if (!StandIn.Missing(Function))
-                data.Function = (XlConsolidationFunction)Convert.ToInt32(Function);
-            fields.Add(data);
-            return data;
         }
 
         public dynamic PageFields(object Index = null)
@@ -207,8 +191,6 @@ namespace Microsoft.Office.Interop.Excel
     public partial class PivotField
     {
         [DataMember] string name;
-        /// <summary>For a data field, the name of the field it summarises.</summary>
-        [DataMember] internal string Source;
         [DataMember] int orientation = (int)XlPivotFieldOrientation.xlHidden, function = (int)XlConsolidationFunction.xlSum;
 
         public string Name { get { return name; } set { name = value; } }

@@ -215,8 +215,8 @@ namespace Microsoft.Office.Interop.Excel
             return (int)(key & 0x3FFF) + 1;
         }
 
-        /// <summary>The value as Excel shows it in the cell, through its number format.</summary>
-        internal string Text()
+        /// <summary>The value as Excel shows it through a number format (the cell's own unless given).</summary>
+        internal string Text(string format = null)
         {
             if (Value == null)
                 return "";
@@ -225,7 +225,7 @@ namespace Microsoft.Office.Interop.Excel
             if (!(Value is double))
                 return Convert.ToString(Value, CultureInfo.InvariantCulture);
             var number = (double)Value;
-            var format = NumberFormat ?? "General";
+            format = format ?? NumberFormat ?? "General";
             if (format == "General" || format == "@")
                 return number.ToString(CultureInfo.InvariantCulture);
             // Excel's codes read as .NET's custom numeric formats, once colours and conditions ([Red])
