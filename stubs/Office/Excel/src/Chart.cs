@@ -159,13 +159,12 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     [DataContract]
-    public partial class Series
+    public partial class Series : ChartElement
     {
         [DataMember] string name, formulaLocal = "";
         [DataMember] object[] values = new object[0], xValues = new object[0];
         [DataMember] bool hasLeaderLines;
         [DataMember] List<DataLabel> dataLabels = new List<DataLabel>();
-        [DataMember] ChartFormat format;
 
         public string Name { get { return name; } set { name = value; } }
 
@@ -199,11 +198,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public bool HasLeaderLines { get { return hasLeaderLines; } set { hasLeaderLines = value; } }
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     public partial class Points
@@ -239,14 +233,13 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     [DataContract]
-    public partial class Axis
+    public partial class Axis : ChartElement
     {
         [DataMember] bool hasTitle;
         [DataMember] int minorTickMark = (int)XlTickMark.xlTickMarkNone;
         [DataMember] double majorUnit, maximumScale, minimumScale, crossesAt;
         [DataMember] Gridlines majorGridlines;
         [DataMember] AxisTitle axisTitle;
-        [DataMember] ChartFormat format;
 
         public bool HasTitle { get { return hasTitle; } set { hasTitle = value; } }
 
@@ -273,106 +266,65 @@ namespace Microsoft.Office.Interop.Excel
         public double MinimumScale { get { return minimumScale; } set { minimumScale = value; } }
 
         public double CrossesAt { get { return crossesAt; } set { crossesAt = value; } }
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class ChartTitle
+    public partial class ChartTitle : ChartElement
     {
         [DataMember] string text = "";
-        [DataMember] ChartFormat format;
 
         public string Text { get { return text; } set { text = value; } }
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class AxisTitle
+    public partial class AxisTitle : ChartElement
     {
         [DataMember] string text = "";
-        [DataMember] ChartFormat format;
 
         public string Text { get { return text; } set { text = value; } }
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class Legend
+    public partial class Legend : ChartElement
     {
         [DataMember] int position = (int)XlLegendPosition.xlLegendPositionRight;
-        [DataMember] ChartFormat format;
 
         public XlLegendPosition Position
         {
             get { return (XlLegendPosition)position; }
             set { position = (int)value; }
         }
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class Gridlines
+    public partial class Gridlines : ChartElement
     {
-        [DataMember] ChartFormat format;
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class ChartArea
+    public partial class ChartArea : ChartElement
     {
-        [DataMember] ChartFormat format;
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class PlotArea
+    public partial class PlotArea : ChartElement
     {
-        [DataMember] ChartFormat format;
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     /// <summary>The walls of a 3-D chart (Walls, BackWall, SideWall).</summary>
     [DataContract]
-    public partial class Walls
+    public partial class Walls : ChartElement
     {
-        [DataMember] ChartFormat format;
-
-        public ChartFormat Format
-        {
-            get { return format ?? (format = new ChartFormat()); }
-        }
     }
 
     [DataContract]
-    public partial class Floor
+    public partial class Floor : ChartElement
+    {
+    }
+
+    /// <summary>A part of a chart that has a Format (the stand-in keeps it here once for all of them).</summary>
+    [DataContract]
+    public abstract class ChartElement
     {
         [DataMember] ChartFormat format;
 
