@@ -335,20 +335,28 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public partial class Font
+    /// <summary>A format of a range's cells (Font, Interior): reads what all the cells share, writes to each.</summary>
+    public abstract class CellFormat
     {
         readonly Func<Func<Cell, object>, object> read;
-        readonly Action<Action<Cell>> write;
+        private protected readonly Action<Action<Cell>> write;
 
-        internal Font(Func<Func<Cell, object>, object> read, Action<Action<Cell>> write)
+        internal CellFormat(Func<Func<Cell, object>, object> read, Action<Action<Cell>> write)
         {
             this.read = read;
             this.write = write;
         }
 
-        object Get(Func<Cell, object> value, object blank)
+        private protected object Get(Func<Cell, object> value, object blank)
         {
             return read(c => value(c) ?? blank);
+        }
+    }
+
+    public partial class Font : CellFormat
+    {
+        internal Font(Func<Func<Cell, object>, object> read, Action<Action<Cell>> write) : base(read, write)
+        {
         }
 
         public dynamic Name
@@ -389,20 +397,10 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public partial class Interior
+    public partial class Interior : CellFormat
     {
-        readonly Func<Func<Cell, object>, object> read;
-        readonly Action<Action<Cell>> write;
-
-        internal Interior(Func<Func<Cell, object>, object> read, Action<Action<Cell>> write)
+        internal Interior(Func<Func<Cell, object>, object> read, Action<Action<Cell>> write) : base(read, write)
         {
-            this.read = read;
-            this.write = write;
-        }
-
-        object Get(Func<Cell, object> value, object blank)
-        {
-            return read(c => value(c) ?? blank);
         }
 
         /// <summary>White for a cell without fill; giving a colour fills the cell solid, as in Excel.</summary>
