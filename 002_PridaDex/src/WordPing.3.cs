@@ -262,8 +262,13 @@ namespace PridaDex
                         break;
                     ParagrapStringMapping[currentDocument].Add(key, new List<Paragraph>());
                     break;
-                case "INPUTTEXT":
                 case "FINDWORDSTR":
+                    bool invalid = false;
+                    foreach (int num in GetNumByString(vApt.Attributes[0], currentDocument.Paragraphs.Count, ref invalid))
+                        if (num != 0 && !ParagrapNumMapping[currentDocument].ContainsKey(num))
+                            ParagrapNumMapping[currentDocument].Add(num, null);
+                    break;
+                case "INPUTTEXT":
                 case "TEXTFORMAT":
                     int serial = int.Parse(vApt.Attributes[1]);
                     // Serial 0 means the whole document, so it needs no paragraph entry; entries

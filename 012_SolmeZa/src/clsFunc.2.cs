@@ -79,9 +79,9 @@ namespace SolmeZa
                         }
                         break;
                     case "B"://是否加粗
-                        // Mixed bold across the range gives an empty string and fails. A uniform
-                        // value passes, whether bold or not.
-                        if (xlRange.Font.Bold.ToString() == "")
+                        // Only a range that is bold throughout passes; mixed bold gives an empty
+                        // string and fails like plain text.
+                        if (xlRange.Font.Bold.ToString() != "True")
                         {
                             RetrnValue = retStr;
                             return retStr;

@@ -19,6 +19,7 @@ namespace Tests.Excel
                 title.Color = 255;
                 title.Underline = XlUnderlineStyle.xlUnderlineStyleSingle;
                 title.Italic = true;
+                title.Bold = true;
                 candidate.Range("A2").Font.Bold = true;
                 candidate.Range("A3").Font.Italic = true;
                 candidate.Range("A3:B3").Merge();
@@ -31,6 +32,7 @@ namespace Tests.Excel
                 Assert.Equal(0, candidate.Check("FONT|Sheet1|1|加粗不一致", "O=A2:B2", "B"));
                 Assert.Equal("加粗不一致\r", candidate.ShowErr);
                 Assert.Equal(100, candidate.Check("FONT|Sheet1|1|字体不对", "O=A3:B3", "I"));
+                Assert.Equal(0, candidate.Check("FONT|Sheet1|1|字体不对", "O=A3:B3", "B"));
             }
         }
 

@@ -30,6 +30,16 @@ namespace Tests.Word
         }
 
         [Fact]
+        public void FindWordStr_CountsTheTextInTheParagraphsItsRangeNames()
+        {
+            using (var candidate = new Candidate("标题", "计算机等级考试"))
+            {
+                Assert.Equal(100, candidate.Check("FindWordStr|" + FileName + "|1|查找错误|2|0|等级|1"));
+                Assert.Equal(0, candidate.Check("FindWordStr|" + FileName + "|1|查找错误|1|0|等级|1"));
+            }
+        }
+
+        [Fact]
         public void ParaFormat_ChecksIndentSpacingAndLineSpacing_InPointsCharactersOrLines()
         {
             using (var candidate = new Candidate("标题", "正文"))
