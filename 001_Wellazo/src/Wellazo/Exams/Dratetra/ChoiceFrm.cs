@@ -1,4 +1,3 @@
-using Exam.DataAccess;
 using Wellazo.Collections;
 using Wellazo.Data.Entity;
 using Wellazo.Exams.DataAccess;
@@ -479,12 +478,12 @@ namespace Wellazo.Exams.Dratetra
 			bool flag7 = this.ExamMode != ExamMode.Virtual;
 			if (flag7)
 			{
+				ExamLauncher.ExamContext.SaveChanges();
 				bool flag8 = sender.Equals(this.correctButton);
 				if (flag8)
 				{
 					// A right answer moves on to the next question. On the last one in Exam or
-					// Collected mode it offers the next batch instead. Both paths return before
-					// SaveChanges.
+					// Collected mode it offers the next batch instead.
 					bool flag9 = this.Current < this.Questions.Count - 1;
 					if (flag9)
 					{
@@ -505,7 +504,6 @@ namespace Wellazo.Exams.Dratetra
 				{
 					this.ShowAnalyse(true);
 				}
-				ExamLauncher.ExamContext.SaveChanges();
 			}
 			this.UncheckOthers(radioButton);
 		}
@@ -608,7 +606,7 @@ namespace Wellazo.Exams.Dratetra
 			// Toggles the width between 210 and 25, because 235 - 210 = 25 and 235 - 25 = 210.
 			this.PanelLeft.Width = 235 - this.PanelLeft.Width;
 			this.fpQuestionType.Visible = (this.PanelLeft.Width > 100);
-			btnCloseLeft.Image = (this.fpQuestionType.Visible ? Image.FromFile(".\\images\\left.png") : Image.FromFile(".\\images\\right.png"));
+			btnCloseLeft.Image = (this.fpQuestionType.Visible ? Image.FromFile("./images/left.png") : Image.FromFile("./images/right.png"));
 		}
 
 		private void lblQuestNo_ClickHandler(object sender, EventArgs e)
@@ -833,7 +831,7 @@ namespace Wellazo.Exams.Dratetra
 			this.BtnAnswer.UseVisualStyleBackColor = true;
 			this.BtnAnswer.Click += new EventHandler(this.BtnAnswer_Click);
 			this.PanelHeader.BackColor = Color.Transparent;
-			this.PanelHeader.BackgroundImage = Resources.BannerBackground();
+			this.PanelHeader.BackgroundImage = Resources.BannerBackground;
 			this.PanelHeader.Controls.Add(this.panel4);
 			this.PanelHeader.Controls.Add(this.panel3);
 			this.PanelHeader.Dock = DockStyle.Top;
@@ -903,7 +901,7 @@ namespace Wellazo.Exams.Dratetra
 			this.lblTime.Size = new Size(56, 16);
 			this.lblTime.TabIndex = 10;
 			this.lblTime.Text = "120:00";
-			this.panel3.BackgroundImage = Resources.Banner();
+			this.panel3.BackgroundImage = Resources.Banner;
 			this.panel3.Controls.Add(this.lblPassport);
 			this.panel3.Controls.Add(this.lblStudentName);
 			this.panel3.Controls.Add(this.label5);
@@ -1354,7 +1352,7 @@ namespace Wellazo.Exams.Dratetra
 			this.BtnNext.Anchor = AnchorStyles.Left;
 			this.BtnNext.FlatAppearance.BorderSize = 0;
 			this.BtnNext.FlatStyle = FlatStyle.Flat;
-			this.BtnNext.Image = Resources.Next();
+			this.BtnNext.Image = Resources.Next;
 			this.BtnNext.Location = new Point(92, 15);
 			this.BtnNext.Margin = new Padding(0);
 			this.BtnNext.Name = "BtnNext";
@@ -1366,7 +1364,7 @@ namespace Wellazo.Exams.Dratetra
 			this.BtnPrev.BackColor = Color.Transparent;
 			this.BtnPrev.FlatAppearance.BorderSize = 0;
 			this.BtnPrev.FlatStyle = FlatStyle.Flat;
-			this.BtnPrev.Image = Resources.Prev();
+			this.BtnPrev.Image = Resources.Prev;
 			this.BtnPrev.Location = new Point(3, 15);
 			this.BtnPrev.Margin = new Padding(0);
 			this.BtnPrev.Name = "BtnPrev";

@@ -58,9 +58,9 @@ namespace Wellazo.Exams.Dratetra
             this.Student = student;
             if (mode == ExamMode.General)
             {
-                // In general mode the total is the configured score of the first group's question
-                // type, not the score argument.
-                this.TotalScore = (int) ExamLauncher.GetScoreByQuestionType()[questions.FirstOrDefault<KeyValuePair<QuestionType, ICollection<Question>>>().Key];
+                // In general mode the total is the full marks of the questions graded, not the
+                // score argument.
+                this.TotalScore = (int) questions.SelectMany(p => p.Value).Sum(q => q.Score);
             }
             else
             {
@@ -79,10 +79,9 @@ namespace Wellazo.Exams.Dratetra
             {
                 this.BtnExit.Enabled = questions.Count > 1;
             }
-            // Showing and then hiding the form forces its window handle to be created. The grading
-            // thread's Invoke calls need that handle, and they start before the form is displayed.
-            base.Show();
-            base.Hide();
+            // The grading thread's Invoke calls need the window handle, and they start before the
+            // form is displayed. (Under Mono a form shown and hidden first opens as a disabled dialog.)
+            base.CreateHandle();
             this.BtnBack.Enabled = mode != ExamMode.Virtual;
             foreach (KeyValuePair<QuestionType, ICollection<Question>> pair in this.Questions)
             {
@@ -595,7 +594,7 @@ namespace Wellazo.Exams.Dratetra
 
         private void ShowQuestion(Question question)
         {
-            this.rtfTitle.Rtf = question.Title;
+            this.rtfTitle.Rtf = question.Title.Replace("[%USER%]", this.StudentExamPath.Replace("\\", "\\\\"));
             this.rtfAnalyse.SelectionColor = Color.Black;
             if (question.QuestionType.IsOperationType)
             {

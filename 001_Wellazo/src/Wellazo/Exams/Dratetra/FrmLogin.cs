@@ -15,7 +15,7 @@ namespace Wellazo.Exams.Dratetra
     public class FrmLogin : Form
     {
         private readonly IList<string> chineseNumber = new List<string>
-        { "零", "一", "二", "三", "四", "五", "六", "七", "八", "九" };
+        { "零", "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
         private bool bStarted;
         private int currentView;
         private PaperSolution paperSolution;

@@ -1,11 +1,9 @@
-using Exam.DataAccess;
 using Wellazo;
 using Wellazo.Collections;
 using Wellazo.Diagnostics;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.Dratetra.UI.Forms;
 using Wellazo.Exams.Dratetra.UserControls;
-using Wellazo.IO;
 using Wellazo.Windows.Forms;
 using System;
 using System.Collections.Generic;
@@ -65,7 +63,7 @@ namespace Wellazo.Exams.Dratetra
             Solution = papersolution;
             if (papersolution != null)
                 this.Text = papersolution.Name;
-            ucOperation1.BuildQuestionTypeButtons(Solution, hideUnkownQuestionType: false);
+            ucOperation1.BuildQuestionTypeButtons(Solution, onlyOperation: false);
             // Menu items act on CurrentQuestion, so they stay disabled until an operation type is
             // selected.
             menuStrip.Enabled = false;
@@ -106,8 +104,9 @@ namespace Wellazo.Exams.Dratetra
         }
 
 
-        private void UcOperation1_QuestionChanged(object sender, QuestionEventArgs e)
+        private void UcOperation1_QuestionChanged(object sender, UserControls.QuestionEventArgs e)
         {
+            CurrentQuestion = e.Question;
             this.MenuPreview.Enabled = File.Exists(QuestionHelper.DemoFilename(e.Question));
             this.MenuItemCollected.Text = e.Question.Collected ? "取消收藏(&C)" : "收藏试题(&C)";
         }
@@ -139,7 +138,7 @@ namespace Wellazo.Exams.Dratetra
         {
             // The choice dialog takes the exam bar's remaining time, and this window hides until
             // the dialog returns.
-            ChoiceFrm frm = new ChoiceFrm(this.Questions[this.CurrentQuestionTypeHandler], this.ExamMode, null);
+            ChoiceFrm frm = new ChoiceFrm(this.Questions[this.CurrentQuestionTypeHandler], this.ExamMode, this.Student);
             frm.TimeSpan = examBarFrm.TimeSpan;
             Hide();
             frm.ShowDialog();
@@ -173,7 +172,9 @@ namespace Wellazo.Exams.Dratetra
 
         private void MenuGrade_Click(object sender, EventArgs e)
         {
-            FrmGrade frmGrade = new FrmGrade(CurrentQuestion, ExamMode.General);
+            var questions = new GroupDictionary<QuestionType, Question>();
+            questions.Add(CurrentQuestion.QuestionType, CurrentQuestion);
+            FrmGrade frmGrade = new FrmGrade(questions, Student, 100, ExamMode.General);
             frmGrade.ShowTopDialog();
             // Exit ends the whole session. The status changes first so Close is not turned into
             // Hide.

@@ -23,7 +23,8 @@ namespace Wellazo.Exams.Dratetra
             this.InitializeComponent();
             // The TextChanged handler is already wired at this point, so any change raised while
             // loading the RTF is counted like an edit.
-            this.richTextContent.Rtf = this.Note.Content;
+            // Mono's Rtf setter throws on null (a new note); .NET's takes null as empty.
+            this.richTextContent.Rtf = this.Note.Content ?? "";
         }
 
         protected override void Dispose(bool disposing)

@@ -142,7 +142,7 @@ namespace Wellazo.Exams.Dratetra.UserControls {
             // picBox
             // 
             this.picBox.BackColor = global::System.Drawing.Color.Transparent;
-            this.picBox.BackgroundImage = global::Wellazo.Exams.Dratetra.Properties.Resources.Tree02();
+            this.picBox.BackgroundImage = global::Wellazo.Exams.Dratetra.Properties.Resources.Tree02;
             this.picBox.BackgroundImageLayout = global::System.Windows.Forms.ImageLayout.Center;
             this.picBox.Dock = global::System.Windows.Forms.DockStyle.Left;
             this.picBox.Location = new global::System.Drawing.Point(0, 0);

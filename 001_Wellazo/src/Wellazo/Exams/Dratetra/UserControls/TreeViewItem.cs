@@ -93,7 +93,7 @@ namespace Wellazo.Exams.Dratetra.UserControls
             get { return _isCollapse; }
             set {
                 _isCollapse = value;
-                picBox.BackgroundImage = _isCollapse ? Resources.Tree02() : Resources.Tree01();
+                picBox.BackgroundImage = _isCollapse ? Resources.Tree02 : Resources.Tree01;
                 PanelChildren.Visible = !_isCollapse;
             }
         }

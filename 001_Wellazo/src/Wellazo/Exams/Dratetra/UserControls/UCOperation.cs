@@ -278,8 +278,10 @@ namespace Wellazo.Exams.Dratetra.UserControls
                     Margin = new Padding(10),
                     No = q.QuestionNo,
                     DisplayMode = DisplayMode.NoDone,
-                    IconSize = IconSize.Large
+                    IconSize = IconSize.Large,
+                    Question = q
                 };
+                uc.ClickHandler += (sender, e) => ShowQuestion(((UCQuestionNo)sender).Question);
                 this.PanelQuestionNo.Controls.Add(uc);
             }
         }
@@ -344,7 +346,7 @@ namespace Wellazo.Exams.Dratetra.UserControls
                 }
                 Process.Start(exePath);
             }
-            catch (Exception)
+            catch (System.Exception)
             {
                 // If starting the program fails for any reason, the Tag is tried as a file name
                 // under each default install path. The first file that exists is started.
