@@ -30,12 +30,21 @@ namespace Wellazo.Exams.DataAccess
         public int ErrorCount { get; set; }
 
         /// <summary>
+        /// 本知识点及其下级的选择题
+        /// </summary>
+        [NotMapped]
+        public IEnumerable<Question> TotalChoiceQuestions
+        {
+            get { return Questions.Where(q => !q.QuestionType.IsOperationType).Concat(Children.SelectMany(c => c.TotalChoiceQuestions)); }
+        }
+
+        /// <summary>
         /// 本知识点及其下级的选择题数量
         /// </summary>
         [NotMapped]
         public int TotalCount
         {
-            get { return Questions.Count(q => !q.QuestionType.IsOperationType) + Children.Sum(c => c.TotalCount); }
+            get { return TotalChoiceQuestions.Count(); }
         }
 
         /// <summary>

@@ -34,13 +34,15 @@ namespace Wellazo.Exams.Dratetra
         {
             using (var zip = new ZipArchive(new MemoryStream(attach), ZipArchiveMode.Read))
             {
-                foreach (var entry in zip.Entries.Where(e => e.Name.Length > 0))
+                // Entries without a name are folders.
+                var files = zip.Entries.Where(e => e.Name.Length > 0).ToList();
+                foreach (var entry in files)
                 {
                     var file = Path.Combine(folder, entry.FullName);
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
                     entry.ExtractToFile(file, true);
                 }
-                return zip.Entries.Where(e => e.Name.Length > 0).Select(e => e.FullName).ToArray();
+                return files.Select(e => e.FullName).ToArray();
             }
         }
 

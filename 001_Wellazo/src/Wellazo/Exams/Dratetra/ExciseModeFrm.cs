@@ -3,7 +3,6 @@ namespace Wellazo.Exams.Dratetra
     using Wellazo.Collections.Trees;
     using Wellazo.Exams.DataAccess;
     using System;
-    using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
@@ -24,12 +23,6 @@ namespace Wellazo.Exams.Dratetra
 
         public Subject Subject { get; set; }
 
-        private static IEnumerable<Question> ChoiceQuestions(TreeNode<Knowledge> node)
-        {
-            return node.Value.Questions.Where(q => !q.QuestionType.IsOperationType)
-                .Concat(node.Children.SelectMany(ChoiceQuestions));
-        }
-
         private void ExciseModeFrm_Load(object sender, EventArgs e)
         {
             this.lblKnowledge.Text = this.Node.Value.Name;
@@ -37,7 +30,7 @@ namespace Wellazo.Exams.Dratetra
 
         private void ExciseModeFrm_Shown(object sender, EventArgs e)
         {
-            using (ChoiceFrm frm = new ChoiceFrm(ChoiceQuestions(this.Node).ToList(), ExamMode.Exam) { Knowledge = this.Node.Value })
+            using (ChoiceFrm frm = new ChoiceFrm(this.Node.Value.TotalChoiceQuestions.ToList(), ExamMode.Exam) { Knowledge = this.Node.Value })
             {
                 frm.ShowDialog();
             }
