@@ -1,13 +1,12 @@
 using System;
-using System.Data.SQLite;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 using Wellazo.Exams.Dratetra;
 using Wellazo.Exams.Dratetra.UI.Forms;
 using Xunit;
+using static Tests.App.ProgramSetup;
 
 namespace Tests.App
 {
@@ -24,27 +23,6 @@ namespace Tests.App
         {
             int option = Array.IndexOf(new[] { "1", "2", "4", "8" }, choice.Questions[choice.Current].Answer) + 1;
             ((RadioButton)choice.Controls.Find("rbChoice" + (right ? option : option % 4 + 1), true)[0]).PerformClick();
-        }
-
-        internal static Control Find(Control form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
-        }
-
-        /// <summary>
-        /// A candidate's click on a control that is no button (the mark tile, the tree's picture).
-        /// </summary>
-        internal static void ClickOn(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// A second context on the same database file sees only what was saved.
-        /// </summary>
-        internal static ExamDbContext Reopen(ProgramSetup program)
-        {
-            return ExamDbContext.Open(new SQLiteConnectionStringBuilder(program.Context.Database.Connection.ConnectionString).DataSource, "Exam.sql");
         }
 
         /// <summary>
@@ -114,7 +92,7 @@ namespace Tests.App
                     Assert.Equal("取消收藏", Find(choice, "BtnCollection").Text);
                 });
 
-                using (var saved = Reopen(program))
+                using (var saved = program.Reopen())
                 {
                     var savedFirst = saved.Questions.Find(first.Id);
                     var savedSecond = saved.Questions.Find(second.Id);
@@ -167,7 +145,7 @@ namespace Tests.App
                     Answer(choice, true);
                 });
                 Assert.Equal(1, errors);
-                using (var saved = Reopen(program))
+                using (var saved = program.Reopen())
                 {
                     var savedQuestion = saved.Questions.Find(question.Id);
                     Assert.Equal(new[] { 2, -1 }, new[] { savedQuestion.ExtractionTimes, savedQuestion.ErrorTimes });
@@ -187,7 +165,7 @@ namespace Tests.App
                     question = choice.Questions[0];
                     ProgramSetup.Click(choice, "BtnCollection");
                 });
-                using (var saved = Reopen(program))
+                using (var saved = program.Reopen())
                     Assert.True(saved.Questions.Find(question.Id).Collected);
 
                 using (var main = new MainFrm(program.Context))
@@ -201,7 +179,7 @@ namespace Tests.App
                         choice.Close();
                     });
                 }
-                using (var saved = Reopen(program))
+                using (var saved = program.Reopen())
                     Assert.False(saved.Questions.Find(question.Id).Collected);
             }
         }

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 using Wellazo.Exams.Dratetra;
 using Wellazo.Exams.Dratetra.UI.Forms;
 using Xunit;
+using static Tests.App.ProgramSetup;
 using MsExcel = Microsoft.Office.Interop.Excel;
 using MsWord = Microsoft.Office.Interop.Word;
 
@@ -74,7 +73,7 @@ namespace Tests.App
                 DoTheWork(exam);
                 var questions = exam.Questions.SelectMany(p => p.Value).ToList();
                 var ids = questions.Select(q => q.Id).ToList();
-                Func<ExamDbContext> again = () => new ExamDbContext(new SQLiteConnection(program.Context.Database.Connection.ConnectionString));
+                Func<ExamDbContext> again = program.Reopen;
                 string openFile = null, ask = null, score = null, total = null;
                 decimal saved = 0;
                 var rows = new List<object>();
@@ -84,7 +83,7 @@ namespace Tests.App
                     {
                         ["FrmNoticeCloe"] = f => { openFile = (string)Find<ListBox>(f, "lbFiles").Items[0]; return Click(f, "BtnOK"); },
                         ["FrmProcess"] = f => Click(f, "BtnCommit"),
-                        ["MessageBoxForm"] = f => { ask = Text(f); f.DialogResult = DialogResult.Yes; return true; },
+                        ["MessageBoxForm"] = f => { ask = MessageBoxText(f); f.DialogResult = DialogResult.Yes; return true; },
                         ["FrmGrade"] = f =>
                         {
                             if (Find<Label>(f, "lblGradeProcess").Visible) return false;
@@ -137,7 +136,7 @@ namespace Tests.App
                 }, new Dictionary<string, Func<Form, bool>>
                 {
                     ["FrmProcess"] = f => Click(f, "BtnCommit"),
-                    ["MessageBoxForm"] = f => { ask = Text(f); f.DialogResult = DialogResult.No; return true; },
+                    ["MessageBoxForm"] = f => { ask = MessageBoxText(f); f.DialogResult = DialogResult.No; return true; },
                 });
                 Assert.Equal("是否想知道成绩?", ask);
                 Assert.True(bar.IsDisposed);
@@ -251,15 +250,5 @@ namespace Tests.App
             return true;
         }
 
-        /// <summary>The text of Mono's message box, which draws it itself and keeps it in a field.</summary>
-        static string Text(Form box)
-        {
-            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-        }
-
-        static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
     }
 }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Wellazo.Exams.Dratetra;
 using Wellazo.Exams.Dratetra.UserControls;
 using Xunit;
+using static Tests.App.ProgramSetup;
 
 namespace Tests.App
 {
@@ -18,15 +19,15 @@ namespace Tests.App
                 main.Show();
                 var knowledge = ProgramSetup.Click(main, "BtnKnowledge").OfType<KnowledgeFrm>().Single();
                 // A row holds its sub-rows (PanelChildren) and its own title, count and buttons (panelHeader).
-                var subject = ChoiceTests.Find(knowledge, "PanelTrees").Controls.OfType<TreeViewItem>().Single();
+                var subject = Find(knowledge, "PanelTrees").Controls.OfType<TreeViewItem>().Single();
                 var basics = subject.Controls["PanelChildren"].Controls.OfType<TreeViewItem>().Single(t => t.Controls["panelHeader"].Controls["lblTitle"].Text == "计算机基础知识");
                 var header = basics.Controls["panelHeader"];
                 var children = basics.Controls["PanelChildren"];
-                Assert.Equal("0/3", ChoiceTests.Find(header, "lblCount").Text);
+                Assert.Equal("0/3", Find(header, "lblCount").Text);
 
-                ChoiceTests.ClickOn(ChoiceTests.Find(header, "picBox"));
+                ClickOn(Find(header, "picBox"));
                 Assert.True(children.Visible);
-                ChoiceTests.ClickOn(ChoiceTests.Find(header, "picBox"));
+                ClickOn(Find(header, "picBox"));
                 Assert.False(children.Visible);
 
                 int count = 0;
@@ -39,7 +40,7 @@ namespace Tests.App
                     choice.Close();
                 });
                 Assert.Equal(3, count);
-                Assert.Equal("1/3", ChoiceTests.Find(header, "lblCount").Text);
+                Assert.Equal("1/3", Find(header, "lblCount").Text);
                 Assert.True(knowledge.Visible);
                 knowledge.Close();
             }

@@ -3,13 +3,13 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.Dratetra;
 using Wellazo.Exams.Dratetra.UI.Forms;
 using Wellazo.Exams.Dratetra.UserControls;
 using Xunit;
+using static Tests.App.ProgramSetup;
 
 namespace Tests.App
 {
@@ -43,7 +43,7 @@ namespace Tests.App
                 // The second tile shows the other question, and the menus follow it.
                 var tiles = Find(op, "PanelQuestionNo").Controls.OfType<UCQuestionNo>().ToList();
                 Assert.Equal(new[] { 1, 2 }, tiles.Select(t => t.No));
-                Click(tiles[1]);
+                ClickOn(tiles[1]);
                 Assert.Same(other, exam.CurrentQuestion);
                 Assert.Equal(other.FileNames.Length, Find(op, "PanelFiles").Controls.Count);
 
@@ -102,7 +102,7 @@ namespace Tests.App
                 var op = Find(exam, "ucOperation1");
                 ((Button)Find(op, "flowPanelQuestionType").Controls[1]).PerformClick();
                 var tile = Find(op, "PanelQuestionNo").Controls.OfType<UCQuestionNo>().Single(t => t.Question.Id == 5);
-                Click(tile);
+                ClickOn(tile);
                 var question = exam.CurrentQuestion;
 
                 // Mono's RTF writer garbles Chinese text, so the note is written in ASCII.
@@ -187,14 +187,5 @@ namespace Tests.App
             return exam;
         }
 
-        static void Click(UCQuestionNo tile)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tile, new object[] { EventArgs.Empty });
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true)[0];
-        }
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Data.Entity;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,6 +6,7 @@ using Wellazo.DesignPatterns;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 using Wellazo.Exams.Dratetra;
+using Tests.Data;
 using Xunit;
 
 namespace Tests.App
@@ -26,22 +25,27 @@ namespace Tests.App
     /// </summary>
     sealed class ProgramSetup : IDisposable
     {
-        readonly string db = Path.Combine(Path.GetTempPath(), "app-" + Guid.NewGuid().ToString("N") + ".db");
+        readonly SeedDatabase database = new SeedDatabase();
 
         public ExamDbContext Context { get; private set; }
 
         public PaperSolution Paper { get; private set; }
 
+        /// <summary>
+        /// A second context on the same database file sees only what was saved.
+        /// </summary>
+        public ExamDbContext Reopen()
+        {
+            return database.Open();
+        }
+
         public ProgramSetup()
         {
             // The program reads its images and the script from its output folder.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            Context = ExamDbContext.Open(db, "Exam.sql");
+            Context = database.Open();
             ExamLauncher.ExamContext = Context;
-            Paper = Context.Solutions
-                .Include(o => o.SolutionQuestiontypes.Select(p => p.QuestionType))
-                .Include(o => o.SolutionQuestiontypes.Select(p => p.Subject))
-                .First();
+            Paper = SeedDatabase.FirstPaper(Context);
             ExamLauncher.SetCurrentPaper(Paper);
             Singleton<GlobalVar>.Instance().SubjectId = Paper.SubjectCode;
             Singleton<GlobalVar>.Instance().ProductId = Paper.ProductId;
@@ -90,11 +94,39 @@ namespace Tests.App
             string text = null;
             WhenShown<Form>(open, box =>
             {
-                // Mono's message box draws its text itself and keeps it in a field.
-                text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+                text = MessageBoxText(box);
                 box.DialogResult = answer;
             });
             return text;
+        }
+
+        /// <summary>
+        /// The text of Mono's message box, which draws it itself and keeps it in a field.
+        /// </summary>
+        public static string MessageBoxText(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+        }
+
+        /// <summary>
+        /// The control of that name anywhere inside parent.
+        /// </summary>
+        public static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true)[0];
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)Find(parent, name);
+        }
+
+        /// <summary>
+        /// A candidate's click on a control that is no button (a number tile, the tree's picture).
+        /// </summary>
+        public static void ClickOn(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         public void Dispose()
@@ -102,8 +134,7 @@ namespace Tests.App
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                 form.Dispose();
             Context.Dispose();
-            SQLiteConnection.ClearAllPools();
-            File.Delete(db);
+            database.Dispose();
         }
     }
 }
