@@ -528,10 +528,10 @@ namespace Wellazo.Exams.Dratetra
                             IScore score = Singleton<ScoreFactory>.Instance<ScoreFactory>().Create(question.QuestionType.ScoreType, question.QuestionType.WrapperType, this.StudentExamPath);
                             if (score == null)
                             {
-                                // With no scorer for the type, grading stops here. Nothing is
-                                // saved, the score stays 0 and the "grading" overlay remains
-                                // shown.
-                                return;
+                                // With no scorer for the type, the question is skipped and left
+                                // ungraded.
+                                idx++;
+                                continue;
                             }
                             // A question score of 0 means the question uses its type's configured
                             // score.
@@ -542,7 +542,7 @@ namespace Wellazo.Exams.Dratetra
                             // A non-negative value counts consecutive misses, and full marks flip
                             // it negative. For example, 2 followed by full marks gives -2, and -2
                             // followed by a miss gives 3.
-                            question.ErrorTimes = (question.Score == s) ? -Math.Abs(question.ErrorTimes) : (Math.Abs(question.ErrorTimes) + 1);
+                            question.ErrorTimes = (fullScore == s) ? -Math.Abs(question.ErrorTimes) : (Math.Abs(question.ErrorTimes) + 1);
                             question.ExtractionTimes++;
                             base.Invoke(new Action(delegate {
                                 this.dgQuestion.Rows[idx].Cells[2].Value = s;
