@@ -275,9 +275,9 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
             if (GetMode() == ExamMode.Virtual)
             {
                 TimeSpan -= new System.TimeSpan(0, 0, 1);
-                // The clock moves in whole seconds from a whole-second start, so the countdown
-                // hits exactly zero and hands in automatically.
-                if (TimeSpan.TotalSeconds == 0)
+                // The countdown hands in automatically once it reaches zero, and again on later
+                // ticks if that hand-in was abandoned.
+                if (TimeSpan.TotalSeconds <= 0)
                 {
                     // Stopped here so no further tick fires while the automatic hand-in shows its
                     // dialogs.
