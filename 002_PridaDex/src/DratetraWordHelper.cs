@@ -172,7 +172,7 @@ namespace PridaDex
                     else if (vAppointerList[k].ToUpper() == "#ENDMAX")
                     {
                         m_InMaxAppointSet = false;
-                        m_RootAppointer.FullString = m_TempList;
+                        m_MaxAppointer.FullString = m_TempList;
                         m_Appointers.Add(m_MaxAppointer);
                         m_TempList = new List<string>();
                     }
@@ -348,11 +348,12 @@ namespace PridaDex
                             break;
                         }
                         int num = int.Parse(strTemp);
-                        // "=" has no case, so "=3" adds nothing here; only the operator is removed
-                        // by the splice below, and the leftover "3" becomes a plain number further
-                        // down.
+                        // "=" adds its number as a single value, the same as a plain number.
                         switch (CompareSign)
                         {
+                            case "=":
+                                m_ReturnValue2.Add(num);
+                                break;
                             case "<=":
                                 for (int i = 1; i <= num; i++)
                                 {
