@@ -134,8 +134,8 @@ namespace PridaDex
                 {
                     Paragraph paragraph = WordDoc.Paragraphs[i];
                     string text = paragraph.Range.Text;
-                    // An empty str makes IndexOf return 0 at every step, so the occurrences cannot
-                    // be counted meaningfully.
+                    // An empty str counts one match per paragraph and checks no character, so the
+                    // rule fails.
                     int position1 = text.IndexOf(str);//获取字符串的位置
                     //查找所有，可能有重复，必须都找到
                     while (position1 >= 0)
@@ -166,7 +166,7 @@ namespace PridaDex
                         }
                         // The search resumes after the whole match, so overlapping occurrences are
                         // not counted. For "aa" in "aaa" only one match is found.
-                        position1 = text.IndexOf(str, position1 + str.Length);
+                        position1 = str.Length == 0 ? -1 : text.IndexOf(str, position1 + str.Length);
                     }
                 }
                 return vApt.ErrorInfo;
@@ -378,20 +378,20 @@ namespace PridaDex
                         {
                             Paragraph paragraph = WordDoc.Paragraphs[i];
                             // Without target text, the whole paragraph text minus its paragraph
-                            // mark is checked. This assignment persists for later paragraphs, so
-                            // those later paragraphs are searched for the first paragraph's text.
-                            if (strForm == "")
+                            // mark is checked. Each paragraph uses its own text.
+                            string strText = strForm;
+                            if (strText == "")
                             {
-                                strForm = paragraph.Range.Text.Replace("\r", "");
+                                strText = paragraph.Range.Text.Replace("\r", "");
                             }
-                            int strPosition = paragraph.Range.Text.IndexOf(strForm);
+                            int strPosition = paragraph.Range.Text.IndexOf(strText);
                             if (strPosition < 0)
                             {
                                 //段落不一致
                                 return vApt.ErrorInfo;
                             }
                             //文字范围
-                            for (int j = strPosition + 1; j <= strForm.Length + strPosition; j++)
+                            for (int j = strPosition + 1; j <= strText.Length + strPosition; j++)
                             {
                                 string ch = paragraph.Range.Characters[j].Text;
                                 Microsoft.Office.Interop.Word.Font pFont = paragraph.Range.Characters[j].Font;
@@ -459,9 +459,6 @@ namespace PridaDex
                                     }
                                 }
                             }
-                            // In character mode the method returns success after the first
-                            // in-scope paragraph, so later paragraphs are not checked.
-                            return "";
                         }
                     }
                 }
@@ -624,12 +621,12 @@ namespace PridaDex
                             }
                         }
                         // The colour is taken from level 1 of the list template whatever the
-                        // paragraph's own level is. A paragraph with no list template can throw
-                        // here.
-                        Microsoft.Office.Interop.Word.Font font = listFormat.ListTemplate.ListLevels[1].Font;
+                        // paragraph's own level is. A paragraph with no list template fails a
+                        // colour check.
+                        Microsoft.Office.Interop.Word.Font font = listFormat.ListTemplate == null ? null : listFormat.ListTemplate.ListLevels[1].Font;
                         if (C != "")
                         {
-                            if (!DratetraWordHelper.CompareColor(font.Color, C, true, font.ColorIndex))
+                            if (font == null || !DratetraWordHelper.CompareColor(font.Color, C, true, font.ColorIndex))
                             {
                                 return vApt.ErrorInfo;
                             }
@@ -1014,10 +1011,10 @@ namespace PridaDex
                                 break;
                             }
                         }
-                        if (DratetraWordHelper.FontDictionary.ContainsKey(stemp.Replace(Symbol, "")))
+                        if (DratetraWordHelper.FontDictionary.ContainsKey(Symbol == "" ? stemp : stemp.Replace(Symbol, "")))
                         {
                             //\s \Do(hps10,4pt)'
-                            S = Symbol + DratetraWordHelper.FontDictionary[stemp.Replace(Symbol, "")].ToString();
+                            S = Symbol + DratetraWordHelper.FontDictionary[Symbol == "" ? stemp : stemp.Replace(Symbol, "")].ToString();
                         }
                         else
                         {

@@ -210,7 +210,8 @@ namespace Microsoft.Office.Interop.Word
         public object ListStyle { get { return Get<string>(null); } set { Set(Styles.NameOf(value)); } }
         /// <summary>Paragraphs with the same list number belong to one list.</summary>
         public int ListNumber { get { return Get(0); } set { Set(value); } }
-        public ListTemplate ListTemplate { get { return Part<ListTemplate>(); } }
+        /// <summary>None for a paragraph outside any list, as in Word.</summary>
+        public ListTemplate ListTemplate { get { return ListType == WdListType.wdListNoNumbering ? null : Part<ListTemplate>(); } }
         public List List
         {
             get
