@@ -476,8 +476,9 @@ namespace PridaDex
                         // A size given as a name is looked up in FontDictionary and rebuilt with
                         // its operator in front. An operator plus a named size yields the operator
                         // followed by the number. Anything else is passed on as written.
-                        if (DratetraWordHelper.FontDictionary.ContainsKey(AttriValueStr.Replace(Comparison, "")))//中文数字
-                            FontSize = Comparison + DratetraWordHelper.FontDictionary[AttriValueStr.Replace(Comparison, "")].ToString();
+                        string SizeKey = Comparison == "" ? AttriValueStr : AttriValueStr.Replace(Comparison, "");
+                        if (DratetraWordHelper.FontDictionary.ContainsKey(SizeKey))//中文数字
+                            FontSize = Comparison + DratetraWordHelper.FontDictionary[SizeKey].ToString();
                         else//数字
                             FontSize = AttriValueStr;
                     }
