@@ -61,9 +61,9 @@ namespace PridaDex
                             // A size name found in FontDictionary after removing the operator is
                             // swapped for its mapped value, with the operator put back in front;
                             // otherwise the text is passed on as given.
-                            if (DratetraWordHelper.FontDictionary.ContainsKey(str2.Replace(sw, "")))
+                            if (DratetraWordHelper.FontDictionary.ContainsKey(sw == "" ? str2 : str2.Replace(sw, "")))
                             {
-                                res_cfont = sw + DratetraWordHelper.FontDictionary[str2.Replace(sw, "")];
+                                res_cfont = sw + DratetraWordHelper.FontDictionary[sw == "" ? str2 : str2.Replace(sw, "")];
                             }
                             else
                             {
@@ -181,7 +181,7 @@ namespace PridaDex
                         Microsoft.Office.Interop.Word.Shape oShape = (Microsoft.Office.Interop.Word.Shape)(WordDoc.Shapes[j]);
                         // Paragraph marks (char 13) are removed before comparing, so text over
                         // several paragraphs matches the expected text joined with no separator.
-                        if (oShape.TextFrame.TextRange.Text.Replace(((char)13).ToString(), "") == content_str)
+                        if ((oShape.Type == MsoShapeType.msoTextBox || oShape.Type == MsoShapeType.msoTextEffect) && oShape.TextFrame.TextRange.Text.Replace(((char)13).ToString(), "") == content_str)
                         {
 
                             Paragraph p = oShape.TextFrame.TextRange.Paragraphs[1];
