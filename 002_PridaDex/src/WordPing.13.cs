@@ -238,7 +238,7 @@ namespace PridaDex
                                     }
                                     else
                                     {
-                                        vShp.Reset();
+                                        pp.ConvertToInlineShape();
                                     }
                                 }
                                 bfoundPath = true;
@@ -467,14 +467,14 @@ namespace PridaDex
                     m_AutoShapeTypes.Add("基本形状.平行四边形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeParallelogram);
                     m_AutoShapeTypes.Add("基本形状.菱形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeDiamond);
                     m_AutoShapeTypes.Add("基本形状.梯形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeTrapezoid);
-                    m_AutoShapeTypes.Add("基本形状.正五边形", Microsoft.Office.Core.MsoAutoShapeType.msoShapePentagon);
+                    m_AutoShapeTypes.Add("基本形状.正五边形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeRegularPentagon);
                     m_AutoShapeTypes.Add("基本形状.六边形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeHexagon);
 
 
                     m_AutoShapeTypes.Add("矩形.矩形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeRectangle);
                     m_AutoShapeTypes.Add("矩形.圆角矩形", Microsoft.Office.Core.MsoAutoShapeType.msoShapeRoundedRectangle);
 
-                    m_AutoShapeTypes.Add("流程图.可选过程", Microsoft.Office.Core.MsoAutoShapeType.msoShapeFlowchartProcess);
+                    m_AutoShapeTypes.Add("流程图.可选过程", Microsoft.Office.Core.MsoAutoShapeType.msoShapeFlowchartAlternateProcess);
                     // Two keys may share one shape type. Lookups run from name to type, so only
                     // the keys must be unique, or Add throws.
                     m_AutoShapeTypes.Add("流程图.过程", Microsoft.Office.Core.MsoAutoShapeType.msoShapeFlowchartProcess);

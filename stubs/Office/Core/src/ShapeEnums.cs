@@ -24,6 +24,7 @@ namespace Microsoft.Office.Core
         msoShapeRightTriangle = 8,
         msoShapeOval = 9,
         msoShapeHexagon = 10,
+        msoShapeRegularPentagon = 12,
         msoShapePentagon = 51,
         msoShapeFlowchartProcess = 61,
         msoShapeFlowchartAlternateProcess = 62,
