@@ -212,7 +212,7 @@ namespace PridaDex
                         break;
                     }
                 }
-                if (!flag)
+                if (!flag && item_type != WatermarkType.None)
                 {
                     rtn = vApt.ErrorInfo;
                     goto fini;
@@ -294,8 +294,8 @@ namespace PridaDex
                                 break;
                             }
                         }
-                        if (DratetraWordHelper.FontDictionary.ContainsKey(value.Replace(str,"")))
-                            item_fontsize = str + DratetraWordHelper.FontDictionary[value.Replace(str, "")].ToString();
+                        if (DratetraWordHelper.FontDictionary.ContainsKey(str == "" ? value : value.Replace(str,"")))
+                            item_fontsize = str + DratetraWordHelper.FontDictionary[str == "" ? value : value.Replace(str, "")].ToString();
                         else
                             item_fontsize = value;
                         continue;
