@@ -235,6 +235,7 @@ namespace PridaDex
 				{
 					Section=1;
 				}
+				((Word._Document)WordDoc).ActiveWindow.View.SeekView=HeaderFooter=="1"?Word.WdSeekView.wdSeekCurrentPageHeader:Word.WdSeekView.wdSeekCurrentPageFooter;
 				// All three start as the current selection's header or footer and are only
 				// replaced when a matching part exists and holds page numbers, so a missing part
 				// leaves the selection's object here rather than null.
@@ -413,6 +414,7 @@ namespace PridaDex
 			try
 			{
 				string Style = vApt.Attributes[0]; //页码数字样式
+				((Word._Document)WordDoc).Select(); 
 				
 				string Section=""; //节号
 				if(vApt.Attributes.Count>1)
@@ -432,7 +434,6 @@ namespace PridaDex
 				}
 
 				((Word._Document)WordDoc).ActiveWindow.View.SeekView = Word.WdSeekView.wdSeekCurrentPageFooter;
-				((Word._Document)WordDoc).Select(); 
 				if(((Word._Document)WordDoc).ActiveWindow.Selection.HeaderFooter==null)
 					return vApt.ErrorInfo;
 				Microsoft.Office.Interop.Word.PageNumbers Pagenumbers=((Word._Document)WordDoc).ActiveWindow.Selection.HeaderFooter.PageNumbers;
