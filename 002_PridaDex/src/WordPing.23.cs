@@ -106,7 +106,7 @@ namespace PridaDex
                         for (int i = 1; i <= shapes.GroupItems.Count; i++)
                         {
                             Microsoft.Office.Interop.Word.Shape s = shapes.GroupItems.Item(i);
-                            if (s.Type != Microsoft.Office.Core.MsoShapeType.msoGroup && s.TextFrame.HasText != 0)
+                            if ((s.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox || s.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape) && s.TextFrame.HasText != 0)
                             {
                                 list.Add(s);
                             }
@@ -115,7 +115,7 @@ namespace PridaDex
                                 for (int j = 1; j <= s.GroupItems.Count; j++)
                                 {
                                     Microsoft.Office.Interop.Word.Shape s1 = s.GroupItems.Item(j);
-                                    if (s1.Type != Microsoft.Office.Core.MsoShapeType.msoGroup && s1.TextFrame.HasText != 0)
+                                    if ((s1.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox || s1.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape) && s1.TextFrame.HasText != 0)
                                     {
                                         list.Add(s1);
                                     }
@@ -256,8 +256,10 @@ namespace PridaDex
                 for (int i = 1; i <= WordDoc.Shapes.Count; i++)
                 {
                     Microsoft.Office.Interop.Word.Shape shape = WordDoc.Shapes[i];
-                    // Every floating shape's TextFrame is read, so a shape without a text frame
-                    // throws, and the catch turns that into the exception message.
+                    // Only text boxes and auto shapes have their TextFrame read; other floating
+                    // shapes are skipped.
+                    if (shape.Type != Microsoft.Office.Core.MsoShapeType.msoTextBox && shape.Type != Microsoft.Office.Core.MsoShapeType.msoAutoShape)
+                        continue;
                     for (int m = 1; m <= shape.TextFrame.TextRange.Fields.Count; m++)
                     {
                         Microsoft.Office.Interop.Word.Field field = shape.TextFrame.TextRange.Fields[m];
