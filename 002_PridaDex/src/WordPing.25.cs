@@ -64,8 +64,8 @@ namespace PridaDex
                             // A named size is turned into its number and the operator is kept in
                             // front of it, so with an entry mapping a name to 14, "<=name" becomes
                             // "<=14". Unknown text is passed through unchanged.
-                            if (DratetraWordHelper.FontDictionary.ContainsKey(HzGuer.Replace(ComaO, "")))
-                                ZiHao = ComaO + DratetraWordHelper.FontDictionary[HzGuer.Replace(ComaO, "")].ToString();
+                            if (DratetraWordHelper.FontDictionary.ContainsKey(ComaO == "" ? HzGuer : HzGuer.Replace(ComaO, "")))
+                                ZiHao = ComaO + DratetraWordHelper.FontDictionary[ComaO == "" ? HzGuer : HzGuer.Replace(ComaO, "")].ToString();
                             else
                                 ZiHao = HzGuer;
                         }
@@ -146,11 +146,13 @@ namespace PridaDex
                     }
                     if (fxStartId == 0)
                         return PendingAppointment.ErrorInfo;
-                    // Every shape type is searched here, not only the counted ones, and the first
-                    // shape whose text matches decides the result.
+                    // Only the counted shape types are searched, and the first shape whose text
+                    // matches decides the result.
                     for (int shapeid = 1; shapeid <= WordDoc.Shapes.Count; shapeid++)
                     {
                         Word.Shape objTxtBox = WordDoc.Shapes[shapeid];
+                        if (objTxtBox.Type != MsoShapeType.msoTextBox && objTxtBox.Type != MsoShapeType.msoTextEffect)
+                            continue;
                         if (objTxtBox.TextFrame.TextRange.Text.Replace("\r", "") == TextContent)
                         {
                             Word.Paragraph objparaformat = objTxtBox.TextFrame.TextRange.Paragraphs[1];
