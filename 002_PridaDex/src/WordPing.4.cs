@@ -163,8 +163,13 @@ namespace PridaDex
                 ItemStrCount = 0;
                 WordStrCount = WordStr_Num2;
                 ItemStr = WordStr2_1;
-                // The second count always walks RangeList paragraph by paragraph, and there is no
-                // whole-document branch here.
+                // The second count uses the whole document when the range list holds 0, and
+                // otherwise walks RangeList paragraph by paragraph.
+                if (RangeList.Contains(0))
+                {
+                    ItemStrCount = WordDoc.Range(ref Missing, ref Missing).Text.Split(new string[] { ItemStr }, StringSplitOptions.None).Length - 1;
+                }
+                else
                 foreach (int item in RangeList)
                 {
                     Paragraph tempParagrap;
