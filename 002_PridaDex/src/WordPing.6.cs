@@ -21,15 +21,21 @@ namespace PridaDex
             }
             else 
             {
+                int vLastFieldStart = -1;
                 // Word collections are 1-based, so the loop runs from 1 to Count inclusive.
                 for (int c = 1; c <= vPara.Range.Characters.Count; c++)
                 {
                     if (vPara.Range.Characters[c].Fields.Count > 0)
                     {
-                        string vTemp = vPara.Range.Characters[c].Fields[1].Code.Text;
-                        // Takes one character after the first comma; with no comma, IndexOf gives
-                        // -1, so the first code character is used.
-                        getParagraphText += vTemp.Substring(vTemp.IndexOf(",") + 1, 1);
+                        Word.Field vField = vPara.Range.Characters[c].Fields[1];
+                        if (vField.Result.Start != vLastFieldStart)
+                        {
+                            vLastFieldStart = vField.Result.Start;
+                            string vTemp = vField.Code.Text;
+                            // Takes one character after the first comma; with no comma, IndexOf gives
+                            // -1, so the first code character is used.
+                            getParagraphText += vTemp.Substring(vTemp.IndexOf(",") + 1, 1);
+                        }
                     }
                     else
                     {

@@ -171,6 +171,9 @@ namespace Microsoft.Office.Interop.Word
 
         internal Range(Story story, int start, int end) { Story = story; S = start; E = end; }
 
+        /// <summary>The position of the range's first character in its story.</summary>
+        public int Start { get { return S; } }
+
         internal _Document Document { get { return Story.Up<_Document>(); } }
         internal List<Paragraph> ParaList
         {
