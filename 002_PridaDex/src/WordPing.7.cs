@@ -222,10 +222,10 @@ namespace PridaDex
                             }
                         }
                     }
-                    // The style name always comes from paragraphs[list[0]], even when list holds 0
-                    // for whole-document checking; the comparison is exact against the localized
-                    // style name.
-                    if (static_name != "" && static_name != ((Microsoft.Office.Interop.Word.Style)paragraphs[list[0]].Style).NameLocal)
+                    // The style name comes from paragraphs[list[0]], or, when the list holds 0 for
+                    // whole-document checking, every paragraph must have it; the comparison is
+                    // exact against the localized style name.
+                    if (static_name != "" && (list.Contains(0) ? paragraphs.Cast<Paragraph>() : new[] { paragraphs[list[0]] }).Any(p => static_name != ((Microsoft.Office.Interop.Word.Style)p.Style).NameLocal))
                     {
                         ret = vApt.ErrorInfo;
                         return ret;
