@@ -1023,10 +1023,10 @@ namespace PridaDex
                                          Desc = p,
                                          Content = p.DescendantsAndSelf().First(s => s.Name == pkg + "xmlData").Descendants().First()
                                      };
-                // Root elements are matched by local name without a namespace, so a theme root in
-                // a namespace would not match here.
-                var query = from v in queryContainer.Where(z => z.Content.Name == "theme").SelectMany(z => z.Content.Elements("themeElements"))
-                            select v;
+                // Elements are matched by local name, so the namespace of the theme part does not
+                // matter here.
+                var query = from v in queryContainer.Where(z => z.Content.Name.LocalName == "theme").SelectMany(z => z.Content.Elements().Where(e => e.Name.LocalName == "themeElements"))
+                            select v.Parent;
                 List<XElement> lstRes = query.ToList();
                 if (lstRes.Count == 0 && flag == "1")
                 {
