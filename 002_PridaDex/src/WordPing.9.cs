@@ -74,9 +74,9 @@ namespace PridaDex
                         // A named size is translated through FontDictionary and keeps its operator
                         // prefix, so "S=name" becomes "=" plus the mapped value. Values not in the
                         // dictionary pass through unchanged to CompareNumber.
-                        if (DratetraWordHelper.FontDictionary.ContainsKey(sValue.Replace(strAttr, "")))
+                        if (DratetraWordHelper.FontDictionary.ContainsKey(strAttr == "" ? sValue : sValue.Replace(strAttr, "")))
                         {
-                            Font = strAttr + DratetraWordHelper.FontDictionary[sValue.Replace(strAttr, "")].ToString();
+                            Font = strAttr + DratetraWordHelper.FontDictionary[strAttr == "" ? sValue : sValue.Replace(strAttr, "")].ToString();
                         }
                         else
                         {
@@ -221,9 +221,9 @@ namespace PridaDex
                                     fnum++;
                                 }
                             }
-                            // Style None demands that the range has no enclosed-character fields.
-                            // Any other style demands at least one.
-                            if ((EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || (EncloseStyle != WdEncloseStyle.wdEncloseStyleNone && fnum == 0))
+                            // A requested style of None demands that the range has no enclosed-character fields.
+                            // Any other style, or a type alone, demands at least one.
+                            if ((nEnclose && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!nEnclose || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
                             {
                                 return (vApt.ErrorInfo);
                             }
@@ -348,7 +348,7 @@ namespace PridaDex
                                 }
                             }
                         }
-                        if ((EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || (EncloseStyle != WdEncloseStyle.wdEncloseStyleNone && fnum == 0))
+                        if ((nEnclose && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!nEnclose || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
                         {
                             return (vApt.ErrorInfo);
                         }
