@@ -163,7 +163,7 @@ namespace MireRel
                 else if (vAppointerList[i].ToUpper() == "#ENDMAX")
                 {
                     IsMaxMark = false;
-                    vTempAppointer.FullString = vFullTempText;
+                    vTempMaxAppointer.FullString = vFullTempText;
                     vRes.Add(vTempMaxAppointer);
                     vFullTempText = new List<string>();
                 }
@@ -545,6 +545,9 @@ namespace MireRel
                         int CompareNumber = int.Parse(TempString);
                         switch (ConpareNumberString)
                         {
+                            case "=":
+                                Result2.Add(CompareNumber);
+                                break;
                             case "<=":
                                 for (int i = 1; i <= CompareNumber; i++)
                                 {
