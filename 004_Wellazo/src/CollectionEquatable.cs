@@ -16,15 +16,18 @@ namespace Wellazo
             if (x.Count != y.Count) return false;
             for (int i = 0; i < x.Count; i++)
             {
-                // A null element in x throws here.
-                if (!x[i].Equals(y[i])) return false;
+                // Null elements are compared safely by the default comparer.
+                if (!EqualityComparer<E>.Default.Equals(x[i], y[i])) return false;
             }
             return true;
         }
 
         public int GetHashCode(IList<E> obj)
         {
-            return obj.GetHashCode();
+            int hash = 17;
+            foreach (E item in obj)
+                hash = unchecked(hash * 31 + EqualityComparer<E>.Default.GetHashCode(item));
+            return hash;
         }
 
         #endregion
