@@ -14,7 +14,7 @@ namespace Wellazo.Collections.Trees
         T Root { get; set; }
 
         /// <summary>
-        /// 节点个数，横向遍历后有效
+        /// 节点个数
         /// </summary>
         int Count { get; }
 

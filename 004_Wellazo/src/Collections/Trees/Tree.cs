@@ -153,8 +153,8 @@ namespace Wellazo.Collections.Trees
         /// <returns></returns>
         public IEnumerable<T> BreadthFirstTraversal()
         {
-            // Count is only updated while this enumeration runs. It counts dequeued nodes, so it
-            // reads zero before any walk and is partial if enumeration stops early.
+            // The count field is only updated while this enumeration runs. It counts dequeued nodes,
+            // so it is partial if enumeration stops early; Count walks the tree itself.
             this.count = 0;
             Queue<T> queue = new Queue<T>();
             queue.Enqueue(this.Root);
@@ -202,7 +202,7 @@ namespace Wellazo.Collections.Trees
         /// </summary>
         public int Count
         {
-            get { return count; }
+            get { return Root == null ? 0 : DepthFirstTraversal().Count(); }
         }
         /// <summary>
         /// 树中包含节点的个数
