@@ -68,12 +68,13 @@ namespace Wellazo.Collections
                 return weakReferences[key.GetHashCode()].Value;
             }
             set {
-                // An existing entry keeps its original WeakReference, and only its value is
-                // replaced.
-                if (!weakReferences.ContainsKey(key.GetHashCode())) {
-                    weakReferences.Add(key.GetHashCode(), new WeakKeyMutableValue<T,U>(key,value));
+                // An existing entry whose key is still alive keeps its original WeakReference, and
+                // only its value is replaced.
+                WeakKeyMutableValue<T,U> existing;
+                if (!weakReferences.TryGetValue(key.GetHashCode(), out existing) || existing.Key.Target == null) {
+                    weakReferences[key.GetHashCode()] = new WeakKeyMutableValue<T,U>(key,value);
                 } else {
-                    weakReferences[key.GetHashCode()].Value = value;
+                    existing.Value = value;
                 }
             }
         }
