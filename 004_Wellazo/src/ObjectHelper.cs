@@ -30,10 +30,11 @@ namespace Wellazo
             type = typeof(T);
             foreach (var key in dictionary.Keys)
             {
-                var members = type.GetMember(key.ToString(), BindingFlags.SetField | BindingFlags.SetProperty);
+                var members = type.GetMember(key.ToString(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.SetField | BindingFlags.SetProperty);
                 if (members.Length > 0)
                 {
-                    (members[0] as dynamic).SetValue(t, CreateFrom((dynamic)dictionary[key], members[0].DeclaringType)); //MemberInfo 此处为进行进一步封装
+                    var memberType = members[0] is PropertyInfo ? ((PropertyInfo)members[0]).PropertyType : ((FieldInfo)members[0]).FieldType;
+                    (members[0] as dynamic).SetValue(t, CreateFrom((dynamic)dictionary[key], memberType)); //MemberInfo 此处为进行进一步封装
                 }
             }
             return t;
@@ -52,9 +53,8 @@ namespace Wellazo
         /// <param name="type">需要强制指定的类型</param>
         public static dynamic CreateFrom(dynamic obj, Type type = null)
         {
-            // With a type given, obj is returned only when its runtime type derives from it; an
-            // exact match of the type itself gives null.
-            if (type != null && !obj.GetType().IsSubclassOf(type)) return null;
+            // With a type given, obj is returned only when it is an instance of that type.
+            if (type != null && !type.IsInstanceOfType(obj)) return null;
             return obj;
         }
 
