@@ -25,7 +25,7 @@ namespace Wellazo.Reflection
         }
         public AssemblyInfo(Assembly assembly = null)
         {
-            Assembly = assembly ?? MainAssembly ?? AppDomain.CurrentDomain.DomainManager.EntryAssembly ?? this.GetType().Assembly;
+            Assembly = assembly ?? MainAssembly ?? Assembly.GetEntryAssembly() ?? this.GetType().Assembly;
         }
         public Version AssemblyVersion { get; protected set; }
         public Version FileVersion
