@@ -61,9 +61,9 @@ namespace Wellazo.Data.Entity
         {
             get
             {
-                // Throws KeyNotFoundException until OnModelCreating has run for this connection's
-                // database.
-                return _ModelBuilder[Database.Connection.Database];
+                // Throws KeyNotFoundException until OnModelCreating has run for this context type
+                // and this connection's database.
+                return _ModelBuilder[ModelCacheKey()];
 
             }
         }
@@ -73,7 +73,7 @@ namespace Wellazo.Data.Entity
             get
             {
 
-                return _DbModel[Database.Connection.Database];
+                return _DbModel[ModelCacheKey()];
 
             }
         }
@@ -84,16 +84,21 @@ namespace Wellazo.Data.Entity
             {
                 ConventionsFactory.BuildConvention(modelBuilder, this);
             }
-            // Model builders and built models are cached per database name, so only the first
-            // context built for a database adds entries; Add throws if the name is already
-            // present.
-            _ModelBuilder.Add(Database.Connection.Database, modelBuilder);
+            // Model builders and built models are cached per context type and database name, so
+            // only the first context of a type built for a database adds entries; Add throws if
+            // the key is already present.
+            _ModelBuilder.Add(ModelCacheKey(), modelBuilder);
 
             // Builds the model before the decimal settings below are added, so the cached model
             // does not carry that precision and scale.
-            _DbModel.Add(Database.Connection.Database, ModelBuilder.Build(Database.Connection));
+            _DbModel.Add(ModelCacheKey(), ModelBuilder.Build(Database.Connection));
 
             SetDecimalAttribute(modelBuilder);
+        }
+
+        private string ModelCacheKey()
+        {
+            return GetType().FullName + "|" + Database.Connection.Database;
         }
 
         private void SetDecimalAttribute(DbModelBuilder builder)
@@ -126,6 +131,7 @@ namespace Wellazo.Data.Entity
 
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
         /// <summary>
         /// Static, so setting it affects every context type; when null, no custom conventions are
