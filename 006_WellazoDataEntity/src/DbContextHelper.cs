@@ -55,9 +55,14 @@ namespace Wellazo.Data.Entity
                     // declared by attribute; the attribute's Name picks which scalar mapping holds
                     // the column.
                     var foreignKey = typeof(T).GetProperty(p.Key.Name).GetCustomAttributes(typeof(ForeignKeyAttribute), true).FirstOrDefault() as ForeignKeyAttribute;
+                    if (foreignKey == null)
+                    {
+                        continue;
+                    }
                     foreach (ScalarPropertyMapping map in ((StructuralTypeMapping)mapping).PropertyMappings.Where(o => o.Property.Name == foreignKey.Name))
                     {
-                        properties.Add(map.Column.Name, typeof(Nullable<>).MakeGenericType(map.Property.PrimitiveType.ClrEquivalentType));
+                        var clrType = map.Property.PrimitiveType.ClrEquivalentType;
+                        properties.Add(map.Column.Name, clrType.IsValueType ? typeof(Nullable<>).MakeGenericType(clrType) : clrType);
                         // The column value is the first key member of the related entity, read
                         // from its runtime type, or null when the navigation is not set.
                         propertyInvoke.Add(map.Column.Name, o => { var item = fun(o); if (item != null) { return item.GetType().GetProperty(EntityType(model, item.GetType()).KeyMembers[0].Name).GetValue(item, null); } return null; });
@@ -72,8 +77,9 @@ namespace Wellazo.Data.Entity
                 // read from the related object.
                 foreach (var map in p.Value.SourceEndMapping.PropertyMappings)
                 {
-                    properties.Add(map.Column.Name, typeof(Nullable<>).MakeGenericType(map.Property.PrimitiveType.ClrEquivalentType));
-                    // A null related object yields null, which is why these columns are always
+                    var clrType = map.Property.PrimitiveType.ClrEquivalentType;
+                    properties.Add(map.Column.Name, clrType.IsValueType ? typeof(Nullable<>).MakeGenericType(clrType) : clrType);
+                    // A null related object yields null, which is why value-type columns are
                     // declared as Nullable.
                     propertyInvoke.Add(map.Column.Name, o => { var item = fun(o); if (item != null) { return item.GetType().GetProperty(map.Property.Name).GetValue(item, null); } return null; });
                 }
@@ -115,9 +121,9 @@ namespace Wellazo.Data.Entity
                     var name = (stackItem.Key as ScalarPropertyMapping).Column.Name;
                     var type = stackItem.Key.Property.PrimitiveType.ClrEquivalentType;
                     propertyInvoke.Add(name, parentCacllInvoke);
-                    // A column that allows nulls becomes Nullable of its CLR type, so a null from
-                    // the getter can be stored.
-                    properties.Add(name, stackItem.Key.Property.Nullable ? typeof(Nullable<>).MakeGenericType(type) : type);
+                    // A value-type column that allows nulls becomes Nullable of its CLR type, so a
+                    // null from the getter can be stored.
+                    properties.Add(name, stackItem.Key.Property.Nullable && type.IsValueType ? typeof(Nullable<>).MakeGenericType(type) : type);
                 }
             }
         }
@@ -226,7 +232,6 @@ namespace Wellazo.Data.Entity
                     bulkCopy.WriteToServer(dt);
                 }
             }
-            catch { }
             finally
             {
                 connection.Close();
