@@ -46,7 +46,7 @@ namespace Wellazo.Collections
                 }
                 // Wraps past the end: tail 14, index 3, length 16 gives 17, read at 1.
                 int num = this.tail + index;
-                return this._array[((num > this._array.Length) ? (num - this._array.Length) : num)];
+                return this._array[((num >= this._array.Length) ? (num - this._array.Length) : num)];
             }
             set
             {
@@ -55,7 +55,7 @@ namespace Wellazo.Collections
                     throw new ArgumentOutOfRangeException();
                 }
                 int num = this.tail + index;
-                this._array[((num > this._array.Length) ? (num - this._array.Length) : num)] = value;
+                this._array[((num >= this._array.Length) ? (num - this._array.Length) : num)] = value;
             }
         }
 
@@ -87,6 +87,13 @@ namespace Wellazo.Collections
 
         public void Add(T item)
         {
+            if (this.head == -1)
+            {
+                this.tail = 0;
+                this.head = 0;
+                this._array[0] = item;
+                return;
+            }
             // Advances head circularly: from the last slot it goes back to 0.
             this.head = ((this.head + 1 == this._array.Length) ? 0 : (this.head + 1));
             // head landing on tail means every slot is taken: the array doubles, tail..end moves
@@ -97,6 +104,8 @@ namespace Wellazo.Collections
                 Array.Copy(this._array, this.head, array, 0, this._array.Length - this.head);
                 Array.Copy(this._array, 0, array, this._array.Length - this.tail, this.head);
                 array[this._array.Length] = item;
+                this.tail = 0;
+                this.head = this._array.Length;
                 this._array = array;
                 return;
             }
@@ -131,11 +140,11 @@ namespace Wellazo.Collections
             }
             if (this.headBefore)
             {
-                Array.Copy(this._array, 0, array, arrayIndex, this.head + 1);
-                Array.Copy(this._array, this.tail, array, arrayIndex + this.head + 1, this._array.Length - this.tail + 1);
+                Array.Copy(this._array, this.tail, array, arrayIndex, this._array.Length - this.tail);
+                Array.Copy(this._array, 0, array, arrayIndex + this._array.Length - this.tail, this.head + 1);
                 return;
             }
-            Array.Copy(this._array, this.tail, array, 0, this.head - this.tail + 1);
+            Array.Copy(this._array, this.tail, array, arrayIndex, this.head - this.tail + 1);
         }
 
         public IEnumerator<T> GetEnumerator()
@@ -146,7 +155,7 @@ namespace Wellazo.Collections
             }
             if (this.headBefore)
             {
-                return this._array.Skip(this.tail).Union(this._array.Take(this.head + 1)).GetEnumerator();
+                return this._array.Skip(this.tail).Concat(this._array.Take(this.head + 1)).GetEnumerator();
             }
             return this._array.Skip(this.tail).Take(this.head - this.tail + 1).GetEnumerator();
         }
@@ -180,7 +189,7 @@ namespace Wellazo.Collections
         public bool Append(T[] datas, int offset, int len)
         {
             int count = len + this.Count;
-            int dataLen = datas.Length;
+            int dataLen = this._array.Length;
 
             if (dataLen < count)
             {
@@ -193,9 +202,15 @@ namespace Wellazo.Collections
                 this.CopyTo(nd, 0);
                 Array.Copy(datas, offset, nd, this.Count, len);
                 this._array = nd;
+                this.tail = 0;
+                this.head = count - 1;
             }
             else
             {
+                if (this.head == -1)
+                {
+                    this.tail = 0;
+                }
                 if (this.headBefore)
                 {
                     Array.Copy(datas, offset, this._array, this.head + 1, len);
@@ -204,7 +219,7 @@ namespace Wellazo.Collections
                 {
                     // Free slots after head, then the rest goes to the front: length 16, head 12
                     // gives 3 slots (13–15) and len-3 from index 0.
-                    int len1 = this._array.Length - this.head - 1;
+                    int len1 = Math.Min(this._array.Length - this.head - 1, len);
                     int len2 = len - len1;
 
                     if (len1 > 0)
@@ -217,6 +232,7 @@ namespace Wellazo.Collections
                         Array.Copy(datas, offset + len1, this._array, 0, len2);
                     }
                 }
+                this.head = (this.head + len) % this._array.Length;
             }
             return true;
         }
