@@ -84,6 +84,9 @@ namespace Wellazo.Collections
             {
                 // The old value's reverse entry is dropped before the new pair is stored. A key
                 // not yet present throws here, so new keys need Add.
+                U owner;
+                if (this.RevertDictionary.TryGetValue(value, out owner) && !EqualityComparer<U>.Default.Equals(owner, key))
+                    throw new ArgumentException("The value is already held by another key.", "value");
                 this.RevertDictionary.Remove(SequenceDictionary[key]);
                 this.SequenceDictionary[key] = value;
                 this.RevertDictionary[value] = key;
