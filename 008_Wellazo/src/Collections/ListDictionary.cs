@@ -28,6 +28,26 @@ namespace Wellazo.Collections
             }
         }
 
+        public new V this[T key]
+        {
+            get
+            {
+                return base[key];
+            }
+            set
+            {
+                lock (this)
+                {
+                    bool isNew = !base.ContainsKey(key);
+                    base[key] = value;
+                    if (isNew)
+                    {
+                        this.KeysList.Add(key);
+                    }
+                }
+            }
+        }
+
         public new void Add(KeyValuePair<T, V> item)
         {
             lock (this)
