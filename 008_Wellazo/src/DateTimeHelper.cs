@@ -8,7 +8,8 @@ namespace Wellazo
         public static int WeekOfYear(this DateTime dt,DayOfWeek include=DayOfWeek.Wednesday,DayOfWeek Start=DayOfWeek.Sunday)
         {
             var firstday = new DateTime(dt.Year,1,1);
-            return WeekOfSinceDay(dt,firstday,include,Start);
+            var result = WeekOfSinceDay(dt,firstday,include,Start);
+            return result > 0 ? result : WeekOfSinceDay(dt, firstday.AddYears(-1), include, Start);
         }
 
         public static int WeekOfYear(this DateTime dt,out int year, DayOfWeek include = DayOfWeek.Wednesday, DayOfWeek Start = DayOfWeek.Sunday)
@@ -33,7 +34,7 @@ namespace Wellazo
 
         public static bool InSameWeek(this DateTime dt,DateTime other,DayOfWeek start=DayOfWeek.Sunday)
         {
-            return Math.Abs((dt - other).Days)<=DayCountOfWeek && ((dt.DayOfWeek).CircleBetween(other.DayOfWeek,start) || (other.DayOfWeek).CircleBetween(dt.DayOfWeek,start));
+            return dt.Date.AddDays(-((dt.DayOfWeek - start + DayCountOfWeek) % DayCountOfWeek)) == other.Date.AddDays(-((other.DayOfWeek - start + DayCountOfWeek) % DayCountOfWeek));
         }
         private static int WeekOfSinceDay(this DateTime dt,DateTime since,DayOfWeek include = DayOfWeek.Wednesday, DayOfWeek Start = DayOfWeek.Sunday)
         {
