@@ -155,7 +155,7 @@ namespace Wellazo.Web
         /// 可接受过期的时间
         /// </summary>
         [HttpHeaderAttribute(HttpHeaderTargetType.Request)]
-        [Description("max_stale")]
+        [Description("max-stale")]
         MaxStale,
         /// <summary>
         /// 最少保持新鲜的时间
