@@ -9,9 +9,8 @@ namespace Wellazo.Web
     {
         public static Uri AttachParamters(this Uri uri,object o)
         {
-            // The pairs are joined with no separator and no leading question mark; a null value
-            // throws.
-            return new Uri(uri + o.ToDictionary().ConcatString(i=>i.Key+"="+i.Value.ToString()));
+            // The object's properties become the query parameters.
+            return CreateUri(uri, o.ToDictionary());
         }
         public static Uri AttachParamters<T>(this Uri uri, T o, Expression<Func<T,object>> expression)
         {
@@ -29,7 +28,7 @@ namespace Wellazo.Web
         private static Uri CreateUri(Uri uri, System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>> v)
         {
             var urlstring = uri == null ? string.Empty : uri.ToString();
-            var keyValues = v.Select(k=>k.Key+"="+k.Value.ToString());
+            var keyValues = v.Select(k=>Uri.EscapeDataString(k.Key)+"="+Uri.EscapeDataString(k.Value == null ? string.Empty : k.Value.ToString()));
             // Appends with an ampersand if the address already has a query, else starts one.
             var querystring= (urlstring.IndexOf('?') > 0 ? "&" : "?") + string.Join("&", keyValues.AsEnumerable());
             return new Uri(urlstring + querystring);
