@@ -60,7 +60,11 @@ namespace Wellazo.Windows.Forms
 
         void Control_TextChanged(object sender, EventArgs e)
         {
-
+            // Writing the hint while empty keeps the box empty; any other text decides emptiness.
+            if (!this.IsEmpty || base.Text != this.Watermark)
+            {
+                this.IsEmpty = string.IsNullOrEmpty(base.Text);
+            }
         }
 
         /// <summary>
