@@ -52,7 +52,7 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
 
         public override int Score()
         {
-            string path = System.IO.Path.Combine(BasePath, GetFile(File).Replace("exam\\",""));
+            string path = System.IO.Path.Combine(BasePath, GetFile(File));
             if (System.IO.File.Exists(path))
             {
                 if (Content != null)
