@@ -114,8 +114,11 @@ namespace Wellazo.Exams.Dratetra.Scores
             }
             message = message1;
              // Scales the earned weight to the question total, e.g. total 10, earned 3 of 4 gives
-             // 7.5; a rule script with no #B...#E block gives totalweight 0 and throws
-             // DivideByZeroException.
+             // 7.5; a rule script with no #B...#E block gives totalweight 0 and scores 0.
+             if (totalweight == 0)
+             {
+                 return 0;
+             }
              return (totalscore * score) / (decimal)totalweight;          
          
         }
