@@ -30,7 +30,9 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
                 }
             }
             // Scales to the question total, e.g. total 10, earned 3 of 4 gives 7.5; if no line
-            // parses, totalweight is 0 and this throws.
+            // parses, totalweight is 0 and the score is 0.
+            if (totalweight == 0)
+                return 0;
             return (totalscore * score) / totalweight;
         }
 
