@@ -219,8 +219,8 @@ namespace SolmeZa
             string[] arrSql;
             string sValVerticle = "";
             string sValHorizontal = "";
-            Excel.ChartObject charx;
-            Excel.Chart charto;
+            Excel.ChartObject charx = null;
+            Excel.Chart charto = null;
             // Only the first line of the input is split into fields; the M= and C= flags are
             // searched in the whole text, and an absent flag skips its check.
             string sGetPara = tR.RegxGetInfo2Str(sSql, @"([\s\S]+?)[\n\r]+", 1);
@@ -276,11 +276,11 @@ namespace SolmeZa
                     {
                         // Any other type looks in the workbook's sheets instead; a lookup or cast
                         // that throws is graded as the fail value.
-                        charx = (Excel.ChartObject)this.xlBook.Sheets[Convert.ToInt32(sCht_nm)];
+                        charto = (Excel.Chart)this.xlBook.Sheets[Convert.ToInt32(sCht_nm)];
                     }
                     else
                     {
-                        charx = (Excel.ChartObject)this.xlBook.Sheets[sCht_nm];
+                        charto = (Excel.Chart)this.xlBook.Sheets[sCht_nm];
                     }
                 }
 
@@ -290,7 +290,7 @@ namespace SolmeZa
                     return RetrnValue;
                 }
             }
-            charto = charx.Chart;
+            if (charx != null) charto = charx.Chart;
             //输入的是数字
             if (iiType == 1)
             {
@@ -300,7 +300,7 @@ namespace SolmeZa
                     sValHorizontal = "0";
                     // For numeric input the value axis is checked: M is whether its major
                     // gridlines are visible, 1 meaning shown.
-                    if (((Excel.Axis)charto.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary)).MajorGridlines.Format.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
+                    if (((Excel.Axis)charto.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary)).HasMajorGridlines && ((Excel.Axis)charto.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary)).MajorGridlines.Format.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         sValHorizontal = "1";
                     }
@@ -336,7 +336,7 @@ namespace SolmeZa
                 if (sFindVerticleLineType != "")
                 {
                     sValHorizontal = "0";
-                    if (((Excel.Axis)charto.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlPrimary)).MajorGridlines.Format.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
+                    if (((Excel.Axis)charto.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlPrimary)).HasMajorGridlines && ((Excel.Axis)charto.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlPrimary)).MajorGridlines.Format.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         sValHorizontal = "1";
                     }

@@ -253,6 +253,12 @@ namespace Microsoft.Office.Interop.Excel
             get { return majorGridlines ?? (majorGridlines = new Gridlines()); }
         }
 
+        /// <summary>True once the axis has major gridlines (MajorGridlines makes them when first asked for).</summary>
+        public bool HasMajorGridlines
+        {
+            get { return majorGridlines != null; }
+        }
+
         public XlTickMark MinorTickMark
         {
             get { return (XlTickMark)minorTickMark; }
