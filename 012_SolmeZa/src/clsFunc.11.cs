@@ -81,7 +81,8 @@ namespace SolmeZa
             string tChartTitle = tSql[6];
             string tTML = tSql[7];
             String tTL = "";
-            ChartObject tCO;
+            ChartObject tCO = null;
+            Chart tCS = null;
             try
             {
                 // tLoc "0" means the chart is embedded in the named sheet; any other value reads
@@ -102,11 +103,11 @@ namespace SolmeZa
                 {
                     if (isNumeric(tPos))
                     {
-                        tCO = (ChartObject)xlBook.Sheets[Convert.ToInt32(tPos)];
+                        tCS = (Chart)xlBook.Sheets[Convert.ToInt32(tPos)];
                     }
                     else
                     {
-                        tCO = (ChartObject)xlBook.Sheets[tPos];
+                        tCS = (Chart)xlBook.Sheets[tPos];
                     }
                 }
             }
@@ -115,7 +116,7 @@ namespace SolmeZa
                 RetrnValue = ErrorInfo;
                 return RetrnValue;
             }
-            Chart tC = (Chart)tCO.Chart;
+            Chart tC = tCO != null ? (Chart)tCO.Chart : tCS;
             // Any tChartTitle other than "0", "1" or "2" leaves tTL empty, so the check passes
             // only when the expected text tTML is also empty.
             switch (tChartTitle)
@@ -188,7 +189,8 @@ namespace SolmeZa
             ErrorInfo = tSql[3];
             string tLoc = tSql[4];
             string tPos = tSql[5];
-            ChartObject tCO;
+            ChartObject tCO = null;
+            Chart tCS = null;
             try
             {
                 if (tLoc == "0")
@@ -206,11 +208,11 @@ namespace SolmeZa
                 {
                     if (isNumeric(tPos))
                     {
-                        tCO = (ChartObject)xlBook.Sheets[Convert.ToInt32(tPos)];
+                        tCS = (Chart)xlBook.Sheets[Convert.ToInt32(tPos)];
                     }
                     else
                     {
-                        tCO = (ChartObject)xlBook.Sheets[tPos];
+                        tCS = (Chart)xlBook.Sheets[tPos];
                     }
                 }
             }
@@ -219,7 +221,7 @@ namespace SolmeZa
                 RetrnValue = ErrorInfo;
                 return RetrnValue;
             }
-            Chart tCC = (Chart)tCO.Chart;
+            Chart tCC = tCO != null ? (Chart)tCO.Chart : tCS;
             try
             {
                 // Each option is checked only when given; an empty value means that property is
@@ -237,10 +239,9 @@ namespace SolmeZa
 
                     System.String tSize = tCC.ChartArea.Format.TextFrame2.TextRange.Font.Size.ToString();
                     // Removes ".0" from both sides so that a whole size such as "12.0" matches
-                    // "12". The pattern dot matches any character, so other text such as "10" also
-                    // loses a "10"-like pair when both sides are treated alike.
-                    tS = tR.RegxRep(tS, @".0", "");
-                    tSize = tR.RegxRep(tSize, @".0", "");
+                    // "12". Only a trailing ".0" is removed, so other text such as "10" is kept.
+                    tS = tR.RegxRep(tS, @"\.0$", "");
+                    tSize = tR.RegxRep(tSize, @"\.0$", "");
                     if (tSize != tS)
                     {
                         RetrnValue = ErrorInfo;
@@ -357,7 +358,8 @@ namespace SolmeZa
             string tSeries = tSql[6];
             int tPoint = Convert.ToInt32(tSql[7]);
             string tDL = tSql[8];
-            ChartObject tCO;
+            ChartObject tCO = null;
+            Chart tCS = null;
             try
             {
                 if (tLoc == "0")
@@ -375,11 +377,11 @@ namespace SolmeZa
                 {
                     if (isNumeric(tPos))
                     {
-                        tCO = (ChartObject)xlBook.Sheets[Convert.ToInt32(tPos)];
+                        tCS = (Chart)xlBook.Sheets[Convert.ToInt32(tPos)];
                     }
                     else
                     {
-                        tCO = (ChartObject)xlBook.Sheets[tPos];
+                        tCS = (Chart)xlBook.Sheets[tPos];
                     }
                 }
             }
@@ -388,7 +390,7 @@ namespace SolmeZa
                 RetrnValue = ErrorInfo;
                 return RetrnValue;
             }
-            Chart tC = (Chart)tCO.Chart;
+            Chart tC = tCO != null ? (Chart)tCO.Chart : tCS;
             try
             {
                 // Only the first series of the chart is ever checked; tPoint picks the point
