@@ -399,7 +399,7 @@ namespace SolmeZa
                 sLN = sArr[8];//图例文本（图例名称）
             }
             ChartObject oCht;
-            Microsoft.Office.Interop.Excel.Chart oChart;
+            Microsoft.Office.Interop.Excel.Chart oChart = null;
             try
             {
                 // With kind "0" the chart is looked up among the sheet's embedded charts by index
@@ -417,13 +417,14 @@ namespace SolmeZa
                         }
                         break;
                     default:
+                        oCht = null;
                         if (isNumeric(sCT))
                         {
-                            oCht = (ChartObject)(xlBook.Sheets[Convert.ToInt32(sCT)]);
+                            oChart = (Microsoft.Office.Interop.Excel.Chart)(xlBook.Sheets[Convert.ToInt32(sCT)]);
                         }
                         else
                         {
-                            oCht = (ChartObject)(xlBook.Sheets[sCT]);
+                            oChart = (Microsoft.Office.Interop.Excel.Chart)(xlBook.Sheets[sCT]);
                         }
 
                         break;
@@ -434,7 +435,10 @@ namespace SolmeZa
                 RetrnValue = RetrnValueFald;
                 return RetrnValue;
             }
-            oChart = oCht.Chart;
+            if (oCht != null)
+            {
+                oChart = oCht.Chart;
+            }
 
             // sLT "1" requires that the chart has no legend, and "0" requires that it has one. Any
             // other value skips the presence check but still runs the name and position checks
@@ -504,7 +508,7 @@ namespace SolmeZa
             string sLT = sArr[6];           
 
             ChartObject oCht;
-            Microsoft.Office.Interop.Excel.Chart oChart;
+            Microsoft.Office.Interop.Excel.Chart oChart = null;
             try
             {
                 switch (sCXT)
@@ -520,13 +524,14 @@ namespace SolmeZa
                         }
                         break;
                     default:
+                        oCht = null;
                         if (isNumeric(sCT))
                         {
-                            oCht = (ChartObject)(xlBook.Sheets[Convert.ToInt32(sCT)]);
+                            oChart = (Microsoft.Office.Interop.Excel.Chart)(xlBook.Sheets[Convert.ToInt32(sCT)]);
                         }
                         else
                         {
-                            oCht = (ChartObject)(xlBook.Sheets[sCT]);
+                            oChart = (Microsoft.Office.Interop.Excel.Chart)(xlBook.Sheets[sCT]);
                         }
 
                         break;
@@ -537,7 +542,10 @@ namespace SolmeZa
                 RetrnValue = RetrnValueFald;
                 return RetrnValue;
             }
-            oChart = oCht.Chart;
+            if (oCht != null)
+            {
+                oChart = oCht.Chart;
+            }
 
             try
             {
