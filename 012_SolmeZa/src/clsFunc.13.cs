@@ -22,8 +22,8 @@ namespace SolmeZa
             xlSheet = xlBook.Sheets[SHT];
             RET = Convert.ToInt64(aSql[2]);
             Filename = aSql[3];
-            ChartObject foundChartObject;
-            Chart thisChart;
+            ChartObject foundChartObject = null;
+            Chart thisChart = null;
             string tSTR1 = aSql[4];
             string tSTR2 = aSql[5];
             string tSTR3 = aSql[6];
@@ -48,11 +48,11 @@ namespace SolmeZa
                     // when numeric and by name otherwise.
                     if (isNumeric(tSTR2))
                     {
-                        foundChartObject = xlBook.Sheets[Convert.ToInt32(tSTR2)];
+                        thisChart = xlBook.Sheets[Convert.ToInt32(tSTR2)];
                     }
                     else
                     {
-                        foundChartObject = xlBook.Sheets[tSTR2];
+                        thisChart = xlBook.Sheets[tSTR2];
                     }
                 }
             }
@@ -61,7 +61,7 @@ namespace SolmeZa
                 RetrnValue = Filename;
                 return RetrnValue;
             }
-            thisChart = foundChartObject.Chart;
+            if (foundChartObject != null) thisChart = foundChartObject.Chart;
             try
             {
                 // This compares text, not numbers, so the expected value must be written exactly
@@ -101,8 +101,8 @@ namespace SolmeZa
             xlSheet = xlBook.Sheets[SHT];
             RET = Convert.ToInt64(aSql[2]);
             Filename = aSql[3];
-            ChartObject foundChartObject;
-            Chart thisChart;
+            ChartObject foundChartObject = null;
+            Chart thisChart = null;
             string tSTR1 = aSql[4];
             string tSTR2 = aSql[5];
             string tSTR3 = aSql[6];
@@ -123,11 +123,11 @@ namespace SolmeZa
                 {
                     if (isNumeric(tSTR2))
                     {
-                        foundChartObject = xlBook.Sheets[Convert.ToInt32(tSTR2)];
+                        thisChart = xlBook.Sheets[Convert.ToInt32(tSTR2)];
                     }
                     else
                     {
-                        foundChartObject = xlBook.Sheets[tSTR2];
+                        thisChart = xlBook.Sheets[tSTR2];
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace SolmeZa
                 RetrnValue = Filename;
                 return RetrnValue;
             }
-            thisChart = foundChartObject.Chart;
+            if (foundChartObject != null) thisChart = foundChartObject.Chart;
             try
             {
                 // Text comparison again, so the expected minimum must match the printed form
@@ -171,8 +171,8 @@ namespace SolmeZa
             xlSheet = xlBook.Sheets[SHT];
             RET = Convert.ToInt64(aSql[2]);
             Filename = aSql[3];
-            ChartObject foundChartObject;
-            Chart thisChart;
+            ChartObject foundChartObject = null;
+            Chart thisChart = null;
             string tSTR1 = aSql[4];
             string tSTR2 = aSql[5];
             string tSTR3 = aSql[6];
@@ -193,11 +193,11 @@ namespace SolmeZa
                 {
                     if (isNumeric(tSTR2))
                     {
-                        foundChartObject = xlBook.Sheets[Convert.ToInt32(tSTR2)];
+                        thisChart = xlBook.Sheets[Convert.ToInt32(tSTR2)];
                     }
                     else
                     {
-                        foundChartObject = xlBook.Sheets[tSTR2];
+                        thisChart = xlBook.Sheets[tSTR2];
                     }
                 }
             }
@@ -206,7 +206,7 @@ namespace SolmeZa
                 RetrnValue = Filename;
                 return RetrnValue;
             }
-            thisChart = foundChartObject.Chart;
+            if (foundChartObject != null) thisChart = foundChartObject.Chart;
             try
             {
                 if (thisChart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).CrossesAt.ToString() != tSTR3)
