@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Excel;
 
 namespace SolmeZa
@@ -58,10 +59,10 @@ namespace SolmeZa
 
             string LV;
             // Anchors make the pattern match the whole name; * becomes any run of characters and ?
-            // exactly one, other regex characters in shtName stay active.
-            LV = "^" + shtName + "$";
-            LV = tR.RegxRep(LV, @"\*", "[\\s\\S]{0,}");
-            LV = tR.RegxRep(LV, @"\?", "[\\s\\S]{1}");
+            // exactly one, other regex characters in shtName are matched literally.
+            LV = "^" + Regex.Escape(shtName) + "$";
+            LV = tR.RegxRep(LV, @"\\\*", "[\\s\\S]{0,}");
+            LV = tR.RegxRep(LV, @"\\\?", "[\\s\\S]{1}");
 
             Int64 i = 0;
             for (i = 1; i <= xlSht; i++)
