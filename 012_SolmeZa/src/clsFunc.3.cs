@@ -44,7 +44,7 @@ namespace SolmeZa
             // code becomes "-1".
             if(a.Length==7)
             {
-                sProc = tR.RegxGetInfo2Str(a[6], "([^0-9]+)", 1);
+                sProc = tR.RegxGetInfo2Str(a[6], "([^0-9\\-]+)", 1);
                 s = tR.RegxGetInfo2Str(a[6], "([0-9\\-]+)", 1);
             }
             else
@@ -307,8 +307,9 @@ namespace SolmeZa
                     else
                     {
                         // The equality branch compares text, so sProp must match the exact format
-                        // returned by cl2RGBstr, including spacing.
-                        if (cl2RGBstr(Convert.ToInt32(Rng.Borders[fk1].Color))
+                        // returned by cl2RGBstr, including spacing. Mixed colours give an empty
+                        // string and fail.
+                        if (Rng.Borders[fk1].Color.ToString() == "" || cl2RGBstr(Convert.ToInt32(Rng.Borders[fk1].Color))
                                 != sProp)
                         {
                             RetrnValue = sOtpt;
