@@ -87,16 +87,18 @@ namespace SolmeZa
                             // A "!=" anywhere in the line inverts the test. The result is returned
                             // when the colour equals the value. A plain "=" returns the result
                             // when the colour differs.
+                            object color = range.Interior.Color;
+                            bool mixed = (color == null) || (color is DBNull);
                             if (tR.RegxTest(strArray[i], "!="))
                             {
-                                if (Convert.ToInt64(range.Interior.Color) == num4)
+                                if (!mixed && Convert.ToInt64(color) == num4)
                                 {
                                     this.RetrnValue = str3;
                                     return str3;
                                 }
                                 continue;
                             }
-                            if (Convert.ToInt64(range.Interior.Color) != num4)
+                            if (mixed || Convert.ToInt64(color) != num4)
                             {
                                 this.RetrnValue = str3;
                                 return str3;
