@@ -94,7 +94,8 @@ namespace SolmeZa
                 blMatech = true;
                 // n is 0 when no index is given, so every rule is examined; otherwise the product
                 // is zero only at j == n, so just the rule at that 1-based index is examined and
-                // the others fall through with blMatech still true.
+                // the others are skipped.
+                if (n * (j - n) != 0) { continue; }
                 if (n * (j - n) == 0)
                 {
                     //满足条件可以只检查一个
@@ -110,7 +111,8 @@ namespace SolmeZa
                             // A data bar only needs its applied range to contain the checked
                             // address, while colour scales and plain rules below need an exact
                             // address match.
-                            if (!databar.AppliesTo.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing].Contains(xlRange.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]))
+                            Microsoft.Office.Interop.Excel.Range rngShared = xlRange.Application.Intersect(databar.AppliesTo, xlRange);
+                            if (rngShared == null || rngShared.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing] != xlRange.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing])
                             {
                                 // A rule that does not cover the checked range is deleted from the
                                 // workbook, not just skipped, so this check changes the open
@@ -349,9 +351,8 @@ namespace SolmeZa
                         }
                     }
                 }
-                // Any rule that passes returns the score at once; with n set, any rule other than
-                // index n also reaches here with blMatech true, so the loop returns on the first j
-                // it visits.
+                // Any rule that passes returns the score at once; with n set, only the rule at
+                // index n reaches here.
                 if (blMatech)
                 {
                     RetrnValue = lMatchValue;

@@ -25,6 +25,19 @@ namespace Microsoft.Office.Interop.Excel
         {
             get { return 0; }
         }
+
+        /// <summary>The cells both ranges hold, or null when they share none, as Excel gives Nothing.</summary>
+        public Range Intersect(Range Arg1, Range Arg2)
+        {
+            if (Arg1.Sheet != Arg2.Sheet)
+                throw StandIn.Error("The ranges lie on different sheets.");
+            var areas = new List<Area>();
+            foreach (var a in Arg1.Areas)
+                foreach (var b in Arg2.Areas)
+                    if (a.Overlap(b) > 0)
+                        areas.Add(new Area(Math.Max(a.R1, b.R1), Math.Max(a.C1, b.C1), Math.Min(a.R2, b.R2), Math.Min(a.C2, b.C2)));
+            return areas.Count == 0 ? null : new Range(Arg1.Sheet, areas);
+        }
     }
 
     /// <summary>Started with new Application(), as the graders start Excel.</summary>

@@ -31,6 +31,12 @@ namespace Microsoft.Office.Interop.Excel
             get { return Areas[0]; }
         }
 
+        /// <summary>The stand-in keeps no application per range; a new one serves for Intersect.</summary>
+        public Application Application
+        {
+            get { return new Application(); }
+        }
+
         public Range Cells
         {
             get { return new Range(Sheet, Areas); }
