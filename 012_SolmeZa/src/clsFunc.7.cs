@@ -61,7 +61,7 @@ namespace SolmeZa
                 }
                 else if (( ((((object)(xlSheet.Tab.Color)).ToString().ToUpper()) as string) != "FALSE") )
                 {
-                    if (sSign != "")
+                    if (sSign == "")
                     {
                         RetrnValue = sRightvalue;
                         return RetrnValue;
@@ -121,9 +121,9 @@ namespace SolmeZa
             iRightValue = Convert.ToInt64(argEntity[2]);
             sRightvalue = argEntity[3];
             //正则匹配处理
-            sSheetName = "^" + sSheetName + "$";
-            sSheetName = tR.RegxRep(sSheetName, @"\*", @"[\s\S]{0,}");
-            sSheetName = tR.RegxRep(sSheetName, @"\?", @"[\s\S]{1}");
+            sSheetName = "^" + System.Text.RegularExpressions.Regex.Escape(sSheetName) + "$";
+            sSheetName = tR.RegxRep(sSheetName, @"\\\*", @"[\s\S]{0,}");
+            sSheetName = tR.RegxRep(sSheetName, @"\\\?", @"[\s\S]{1}");
             iSheetIndex = Convert.ToInt32(argEntity[4]);
             // Only the upper bound is checked, so an index of 0 or less reaches the indexer and
             // throws.
