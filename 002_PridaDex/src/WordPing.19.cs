@@ -77,9 +77,9 @@ namespace PridaDex
                         // the operator is put back in front of the mapped value. For "<X" with "<"
                         // in the list and X a key, the result is "<" plus the mapped X. If the
                         // text is not a key, the raw value, operator included, is kept.
-                        if (DratetraWordHelper.FontDictionary.ContainsKey(S2.Replace(ComparisonOperator, "")))
+                        if (DratetraWordHelper.FontDictionary.ContainsKey(ComparisonOperator == "" ? S2 : S2.Replace(ComparisonOperator, "")))
                         {
-                            BTfontsizestr = ComparisonOperator + DratetraWordHelper.FontDictionary[S2.Replace(ComparisonOperator, "")];
+                            BTfontsizestr = ComparisonOperator + DratetraWordHelper.FontDictionary[ComparisonOperator == "" ? S2 : S2.Replace(ComparisonOperator, "")];
                         }
                         else
                         {
