@@ -76,7 +76,11 @@ namespace Wellazo.Exams.Dratetra.Scores.Programs
             }
             message = message1;
             // Same scaling as the other graders, e.g. total 20, earned 6 of 8 gives 15; zero total
-            // weight throws.
+            // weight scores 0.
+            if (totalweight == 0)
+            {
+                return 0;
+            }
             return (totalscore * score) / (decimal)totalweight;
         }
 
