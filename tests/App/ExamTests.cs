@@ -145,6 +145,31 @@ namespace Tests.App
             }
         }
 
+        [Fact]
+        public void TimeUpAsksAgainAfterACancel()
+        {
+            using (var program = new ProgramSetup())
+            using (var main = new MainFrm(program.Context))
+            {
+                main.Show();
+                Start(ProgramSetup.Click(main, "BtnVirtualExam").OfType<FrmLogin>().Single());
+                var bar = Application.OpenForms.OfType<ExamBarFrm>().Single();
+                bar.TimeSpan = TimeSpan.FromSeconds(1);
+                int committed = 0, asked = 0;
+                Answer(() =>
+                {
+                    for (var end = DateTime.Now.AddSeconds(8); !bar.IsDisposed && DateTime.Now < end; Application.DoEvents())
+                        System.Threading.Thread.Sleep(20);
+                }, new Dictionary<string, Func<Form, bool>>
+                {
+                    ["FrmProcess"] = f => Click(f, "BtnCommit") && ++committed == 2,
+                    // Cancel the first time, No the second.
+                    ["MessageBoxForm"] = f => { f.DialogResult = ++asked == 1 ? DialogResult.Cancel : DialogResult.No; return asked == 2; },
+                });
+                Assert.True(bar.IsDisposed);
+            }
+        }
+
         /// <summary>Confirms the candidate number, reads the notice and starts the exam.</summary>
         static GeneralExamForm Start(FrmLogin login)
         {

@@ -93,6 +93,55 @@ namespace Tests.App
         }
 
         [Fact]
+        public void MenuGradeEndsWhenTheTypeHasNoScorer()
+        {
+            using (var program = new ProgramSetup())
+            {
+                Question other;
+                var exam = OpenPractice(program, out other);
+                ((Button)Find(exam, "flowPanelQuestionType").Controls[6]).PerformClick();
+                // A type whose grader is not set.
+                exam.CurrentQuestion.QuestionType.ScoreType = null;
+                bool grading = true;
+                ProgramSetup.WhenShown<FrmGrade>(Menu(exam, "MenuGrade").PerformClick, frm =>
+                {
+                    var watch = Stopwatch.StartNew();
+                    while ((grading = Find(frm, "lblGradeProcess").Visible) && watch.ElapsedMilliseconds < 20000)
+                        Application.DoEvents();
+                    ((Button)Find(frm, "BtnBack")).PerformClick();
+                    if (frm.Visible) frm.DialogResult = DialogResult.Abort;
+                });
+                Assert.False(grading);
+            }
+        }
+
+        [Fact]
+        public void FullMarksOnATypeScoredQuestionEndTheMisses()
+        {
+            using (var program = new ProgramSetup())
+            {
+                Question other;
+                var exam = OpenPractice(program, out other);
+                ((Button)Find(exam, "flowPanelQuestionType").Controls[6]).PerformClick();
+                var question = exam.CurrentQuestion;
+                // Score 0: the question takes its type's score.
+                question.Score = 0;
+                question.ErrorTimes = 2;
+                AttachmentHelper.ExtractAttachs(question.AnswerAttach, exam.StudentExamPath);
+                ProgramSetup.WhenShown<FrmGrade>(Menu(exam, "MenuGrade").PerformClick, frm =>
+                {
+                    var watch = Stopwatch.StartNew();
+                    while (Find(frm, "lblGradeProcess").Visible && watch.ElapsedMilliseconds < 20000)
+                        Application.DoEvents();
+                    ((Button)Find(frm, "BtnBack")).PerformClick();
+                    if (frm.Visible) frm.DialogResult = DialogResult.Abort;
+                });
+                Assert.Equal(10, question.GradeScore);
+                Assert.Equal(-2, question.ErrorTimes);
+            }
+        }
+
+        [Fact]
         public void MenusActOnTheShownQuestion()
         {
             using (var program = new ProgramSetup())

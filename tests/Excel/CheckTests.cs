@@ -105,6 +105,37 @@ namespace Tests.Excel
         }
 
         [Fact]
+        public void CellShadingAndBorder_MixedColoursFailTheColourRule_AndGradingGoesOn()
+        {
+            using (var candidate = new Candidate())
+            {
+                candidate.Range("A1:B1").Interior.Color = 65535;
+                candidate.Range("A2").Borders[XlBordersIndex.xlEdgeBottom].Color = 255;
+                candidate.Range("B2").Borders[XlBordersIndex.xlEdgeBottom].Color = 16711680;
+                candidate.Range("A3").Value = "甲";
+                string passing = Item("INPUT|Sheet1|2|数据不对|A3", "甲");
+
+                Assert.Equal(100 * 2 / 3, candidate.Grade(Section(FileName, Item("CELLSHADING|Sheet1|1|底纹不对", "O=A1:C1", "C=255,255,0"), passing)));
+                Assert.Equal("底纹不对\r", candidate.ShowErr);
+                Assert.Equal(100 * 2 / 3, candidate.Grade(Section(FileName, Item("BORDER|Sheet1|1|边框不对|A1:B2|2", "C=255,0,0"), passing)));
+                Assert.Equal("边框不对\r", candidate.ShowErr);
+            }
+        }
+
+        [Fact]
+        public void SheetColor_ZeroWantsNoTabColour_AndANegatedZeroWantsOne()
+        {
+            using (var candidate = new Candidate())
+            {
+                Assert.Equal(100, candidate.Check("SHEETCOLOR|Sheet1|1|标签颜色不对|0"));
+                Assert.Equal(0, candidate.Check("SHEETCOLOR|Sheet1|1|标签颜色不对|!=0"));
+                candidate.Sheet.Tab.Color = 255;
+                Assert.Equal(0, candidate.Check("SHEETCOLOR|Sheet1|1|标签颜色不对|0"));
+                Assert.Equal(100, candidate.Check("SHEETCOLOR|Sheet1|1|标签颜色不对|!=0"));
+            }
+        }
+
+        [Fact]
         public void SheetNames_MatchWithWildcards_AndAMissingSheetIsReported()
         {
             using (var candidate = new Candidate())
@@ -117,6 +148,11 @@ namespace Tests.Excel
                 Assert.Equal(100, candidate.Check("INPUT|成绩?|1|数据不对|A1", "甲"));
                 Assert.Equal(0, candidate.Check("INPUT|Sheet1|1|数据不对|A1", "甲"));
                 Assert.Equal("标签不存在\r", candidate.ShowErr);
+
+                candidate.Sheet.Name = "1月(上)";
+                Assert.Equal(100, candidate.Check("NAME|1月(上)|1|工作表名不对|1"));
+                Assert.Equal(0, candidate.Check("NAME|1月.上.|1|工作表名不对|1"));
+                Assert.Equal(100, candidate.Check("INPUT|1月(?)|1|数据不对|A1", "甲"));
             }
         }
 
@@ -149,9 +185,12 @@ namespace Tests.Excel
                 var chart = ((ChartObjects)candidate.Sheet.ChartObjects()).Add(10, 10, 300, 200).Chart;
                 chart.ChartArea.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = 255;
                 chart.PlotArea.Format.Fill.Type = MsoFillType.msoFillGradient;
+                chart.ChartArea.Format.TextFrame2.TextRange.Font.Size = 10;
 
                 Assert.Equal(100, candidate.Check("CHARTAREA|Sheet1|1|图表文字不对|0|1", "C=255,0,0", "BC=0,0,0"));
                 Assert.Equal(0, candidate.Check("CHARTAREA|Sheet1|1|图表文字不对|0|1", "C=0,0,255"));
+                Assert.Equal(100, candidate.Check("CHARTAREA|Sheet1|1|图表文字不对|0|1", "S=10"));
+                Assert.Equal(0, candidate.Check("CHARTAREA|Sheet1|1|图表文字不对|0|1", "S=20"));
                 Assert.Equal(100, candidate.Check("FILL|Sheet1|1|填充不对", "GI=1", "GIW=7", "T=3"));
                 Assert.Equal(0, candidate.Check("FILL|Sheet1|1|填充不对", "GI=1", "GIW=7", "T=1"));
             }

@@ -76,6 +76,18 @@ F=黑体
         }
 
         [Fact]
+        public void ScriptGradersScoreZeroForAKeyWithNoRule()
+        {
+            using (var exam = new ExamFolder())
+            {
+                string message;
+                Assert.Equal(0, exam.Grade("Wellazo.Exams.Dratetra.Scores.Windows.WindowsGrade", false, "", 10, out message));
+                Assert.Equal(0, exam.Grade("Wellazo.Exams.Dratetra.Scores.WebGrade", false, "checkIEfile|exam\\page.htm|1|页面未保存", 10, out message));
+                Assert.Equal(0, exam.Grade("Wellazo.Exams.Dratetra.Scores.Programs.ProgramGrade", false, "CheckProgFill|prog.c|1|第1处错误|1|1", 10, out message));
+            }
+        }
+
+        [Fact]
         public void AnUnknownGraderGivesNull()
         {
             using (var exam = new ExamFolder())

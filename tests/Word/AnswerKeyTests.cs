@@ -45,6 +45,7 @@ namespace Tests.Word
         [InlineData(">7", 10, new[] { 8, 9, 10 }, false)]
         [InlineData("<=3", 10, new[] { 1, 2, 3 }, false)]
         [InlineData("<>4", 5, new[] { 1, 2, 3, 5 }, false)]
+        [InlineData("=3", 10, new[] { 3 }, false)]
         [InlineData("2,12", 10, new[] { 2, 12 }, true)]
         public void ParagraphSelector_ExpandsListsRangesAndComparisons(string selector, int total, int[] expected, bool invalid)
         {

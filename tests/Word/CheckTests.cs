@@ -21,11 +21,13 @@ namespace Tests.Word
                 var level = candidate.Paragraph(1).Range.Characters;
                 level[4].Font.Name = "隶书";
                 level[5].Font.Name = "隶书";
+                candidate.Paragraph(2).Range.Font.Size = 12;
 
                 Assert.Equal(100, candidate.Check("TextCharacter|" + FileName + "|1|全文格式错误|0", "B=1", "C=255,0,0"));
                 Assert.Equal(100, candidate.Check("TextCharacter|" + FileName + "|1|字体错误|等级", "F=隶书", "B=1"));
                 Assert.Equal(0, candidate.Check("TextCharacter|" + FileName + "|1|字体错误|考试", "F=隶书"));
                 Assert.Equal(0, candidate.Check("TextCharacter|" + FileName + "|1|字体错误|1", "F=隶书"));
+                Assert.Equal(100, candidate.Check("TextCharacter|" + FileName + "|1|字号错误|2", "S小四"));
             }
         }
 
@@ -36,6 +38,7 @@ namespace Tests.Word
             {
                 Assert.Equal(100, candidate.Check("FindWordStr|" + FileName + "|1|查找错误|2|0|等级|1"));
                 Assert.Equal(0, candidate.Check("FindWordStr|" + FileName + "|1|查找错误|1|0|等级|1"));
+                Assert.Equal(100, candidate.Check("FindWordStr|" + FileName + "|1|查找错误|0|0|等级#考试|2#1"));
             }
         }
 
@@ -55,6 +58,7 @@ namespace Tests.Word
                 Assert.Equal(100, candidate.Check("ParaFormat|" + FileName + "|1|行距错误|2|2|1.5"));
                 Assert.Equal(0, candidate.Check("ParaFormat|" + FileName + "|1|行距错误|2|2|2"));
                 Assert.Equal(0, candidate.Check("ParaFormat|" + FileName + "|1|首行缩进错误|0|1|2字符"));
+                Assert.Equal(100, candidate.Check("ParaFormat|" + FileName + "|1|样式错误|0|8|正文"));
             }
         }
 
@@ -90,6 +94,44 @@ namespace Tests.Word
                 Assert.Equal(100, candidate.Check("PageHeadFoot|" + FileName + "|1|页脚错误|2|0||1"));
                 Assert.Equal(0, candidate.Check("PageHeadFoot|" + FileName + "|1|页眉错误|1|0|等级考试"));
                 Assert.Equal(0, candidate.Check("PageHeadFoot|" + FileName + "|1|页眉错误|1|1|等级考试|2"));
+            }
+        }
+
+        [Fact]
+        public void Watermark_None_PassesOnlyWithoutAShapeInTheHeader()
+        {
+            using (var candidate = new Candidate("正文"))
+            {
+                Assert.Equal(100, candidate.Check("Watermark|" + FileName + "|1|水印错误|0"));
+
+                candidate.Doc.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Shapes.AddPicture(candidate.Picture("mark.png"));
+                Assert.Equal(0, candidate.Check("Watermark|" + FileName + "|1|水印错误|0"));
+            }
+        }
+
+        [Fact]
+        public void PagenumberStyle_ChecksTheNumberStyleOfTheFootersPageNumbers()
+        {
+            using (var candidate = new Candidate("正文"))
+            {
+                var pageNumbers = candidate.Doc.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].PageNumbers;
+                pageNumbers.Add(WdPageNumberAlignment.wdAlignPageNumberCenter);
+                pageNumbers.NumberStyle = WdPageNumberStyle.wdPageNumberStyleUppercaseRoman;
+
+                Assert.Equal(100, candidate.Check("PagenumberStyle|" + FileName + "|1|页码样式错误|1"));
+                Assert.Equal(0, candidate.Check("PagenumberStyle|" + FileName + "|1|页码样式错误|0"));
+            }
+        }
+
+        [Fact]
+        public void ItemBulletNumber_CodeZeroPassesParagraphsOutsideAnyList()
+        {
+            using (var candidate = new Candidate("标题", "正文"))
+            {
+                Assert.Equal(100, candidate.Check("ItemBulletNumber|" + FileName + "|1|项目符号错误|0|1|0"));
+
+                candidate.Paragraph(2).Range.ListFormat.ListType = WdListType.wdListBullet;
+                Assert.Equal(0, candidate.Check("ItemBulletNumber|" + FileName + "|1|项目符号错误|0|1|0"));
             }
         }
 
