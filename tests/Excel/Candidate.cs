@@ -7,7 +7,7 @@ namespace Tests.Excel
 {
     /// <summary>
     /// Plays the candidate working in Excel: a workbook made through the Excel stand-in and saved in a
-    /// folder of its own, which ExcelGrading then grades as 011's ExcelPingAdapter has it do.
+    /// folder of its own, which ExcelGrading then grades as the scores' ExcelPingAdapter has it do.
     /// </summary>
     sealed class Candidate : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Excel
 {
-    /// <summary>DocumentHelper.ShadingColor (007) on the colours of a document theme.</summary>
+    /// <summary>DocumentHelper.ShadingColor (Wellazo.Office.Core) on the colours of a document theme.</summary>
     public class ShadingColorTests
     {
         static void AssertNear(int r, int g, int b, Color actual)

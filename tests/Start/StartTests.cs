@@ -18,12 +18,12 @@ namespace Tests.Start
     public class StartTests
     {
         /// <summary>
-        /// The program's output folder, beside this test assembly's: ../001_Wellazo/bin/Debug/net48.
+        /// The program's output folder, beside this test assembly's: ../Wellazo.Exams.Dratetra/bin/Debug/net48.
         /// </summary>
         private static string ProgramFolder()
         {
             var tests = new DirectoryInfo(Path.GetDirectoryName(typeof(StartTests).Assembly.Location));
-            return Path.Combine(tests.Parent.Parent.Parent.Parent.FullName, "001_Wellazo", "bin", tests.Parent.Name, tests.Name);
+            return Path.Combine(tests.Parent.Parent.Parent.Parent.FullName, "Wellazo.Exams.Dratetra", "bin", tests.Parent.Name, tests.Name);
         }
 
         private static void Copy(string from, string to)

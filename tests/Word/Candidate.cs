@@ -7,7 +7,7 @@ namespace Tests.Word
 {
     /// <summary>
     /// Plays the candidate working in Word: a document made through the Word stand-in and saved in a
-    /// folder of its own, which WordPing then grades as 011's DratetraPingAdapter has it do.
+    /// folder of its own, which WordPing then grades as the scores' DratetraPingAdapter has it do.
     /// </summary>
     sealed class Candidate : IDisposable
     {

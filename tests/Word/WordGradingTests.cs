@@ -4,7 +4,7 @@ using static Tests.Word.Candidate;
 
 namespace Tests.Word
 {
-    /// <summary>WordPing.Ping as 011's DratetraPingAdapter drives it: AnsCont, TestPath, GetTotalScore, Ping, ShowErr.</summary>
+    /// <summary>WordPing.Ping as the scores' DratetraPingAdapter drives it: AnsCont, TestPath, GetTotalScore, Ping, ShowErr.</summary>
     [Collection("Word grading")]
     public class WordGradingTests
     {
