@@ -8,8 +8,8 @@ using System.Resources;
 [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"), DebuggerNonUserCode]
 internal class QuestionImages
 {
-    private static ResourceManager resourceManager_0;
-    private static CultureInfo cultureInfo_0;
+    private static ResourceManager resourceMan;
+    private static CultureInfo resourceCulture;
 
     internal QuestionImages()
     {
@@ -20,11 +20,11 @@ internal class QuestionImages
     {
         get
         {
-            if (resourceManager_0 == null)
+            if (resourceMan == null)
             {
-                resourceManager_0 = new ResourceManager("Class2", typeof(QuestionImages).Assembly);
+                resourceMan = new ResourceManager("QuestionImages", typeof(QuestionImages).Assembly);
             }
-            return resourceManager_0;
+            return resourceMan;
         }
     }
 
@@ -33,7 +33,7 @@ internal class QuestionImages
     {
         set
         {
-            cultureInfo_0 = value;
+            resourceCulture = value;
         }
     }
 
@@ -41,7 +41,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("01", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("01", resourceCulture);
         }
     }
 
@@ -49,7 +49,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("01_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("01_", resourceCulture);
         }
     }
 
@@ -57,7 +57,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("01_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("01_s", resourceCulture);
         }
     }
 
@@ -65,7 +65,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("1---", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("1---", resourceCulture);
         }
     }
 
@@ -73,7 +73,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("10", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("10", resourceCulture);
         }
     }
 
@@ -81,7 +81,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("10_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("10_", resourceCulture);
         }
     }
 
@@ -89,7 +89,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("10_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("10_s", resourceCulture);
         }
     }
 
@@ -97,7 +97,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("11", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("11", resourceCulture);
         }
     }
 
@@ -105,7 +105,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("11_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("11_", resourceCulture);
         }
     }
 
@@ -113,7 +113,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("11_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("11_s", resourceCulture);
         }
     }
 
@@ -121,7 +121,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("12", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("12", resourceCulture);
         }
     }
 
@@ -129,7 +129,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("12_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("12_", resourceCulture);
         }
     }
 
@@ -137,7 +137,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("12_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("12_s", resourceCulture);
         }
     }
 
@@ -145,7 +145,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("13", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("13", resourceCulture);
         }
     }
 
@@ -153,7 +153,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("13_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("13_", resourceCulture);
         }
     }
 
@@ -161,7 +161,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("13_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("13_s", resourceCulture);
         }
     }
 
@@ -169,7 +169,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("18", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("18", resourceCulture);
         }
     }
 
@@ -177,7 +177,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("18_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("18_", resourceCulture);
         }
     }
 
@@ -185,7 +185,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("18_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("18_s", resourceCulture);
         }
     }
 
@@ -193,7 +193,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_1", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_1", resourceCulture);
         }
     }
 
@@ -201,7 +201,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_1_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_1_", resourceCulture);
         }
     }
 
@@ -209,7 +209,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_1_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_1_s", resourceCulture);
         }
     }
 
@@ -217,7 +217,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_2", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_2", resourceCulture);
         }
     }
 
@@ -225,7 +225,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_2_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_2_", resourceCulture);
         }
     }
 
@@ -233,7 +233,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_2_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_2_s", resourceCulture);
         }
     }
 
@@ -241,7 +241,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_3", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_3", resourceCulture);
         }
     }
 
@@ -249,7 +249,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_3_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_3_", resourceCulture);
         }
     }
 
@@ -257,7 +257,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("25_3_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("25_3_s", resourceCulture);
         }
     }
 
@@ -265,7 +265,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("4", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("4", resourceCulture);
         }
     }
 
@@ -273,7 +273,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("7", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("7", resourceCulture);
         }
     }
 
@@ -281,7 +281,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p1", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p1", resourceCulture);
         }
     }
 
@@ -289,7 +289,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p1_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p1_", resourceCulture);
         }
     }
 
@@ -297,7 +297,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p1_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p1_s", resourceCulture);
         }
     }
 
@@ -305,7 +305,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p2", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p2", resourceCulture);
         }
     }
 
@@ -313,7 +313,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p2_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p2_", resourceCulture);
         }
     }
 
@@ -321,7 +321,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p2_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p2_s", resourceCulture);
         }
     }
 
@@ -329,7 +329,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p3", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p3", resourceCulture);
         }
     }
 
@@ -337,7 +337,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p3_", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p3_", resourceCulture);
         }
     }
 
@@ -345,7 +345,7 @@ internal class QuestionImages
     {
         get
         {
-            return (Bitmap)ResourceManager.GetObject("p3_s", cultureInfo_0);
+            return (Bitmap)ResourceManager.GetObject("p3_s", resourceCulture);
         }
     }
 }

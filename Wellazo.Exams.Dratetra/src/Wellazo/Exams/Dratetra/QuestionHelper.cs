@@ -11,14 +11,14 @@ namespace Wellazo.Exams.Dratetra
 
     public static class QuestionHelper
     {
-        public static ResourceManager ResourceManager = new ResourceManager("Class2", typeof(QuestionImages).Assembly);
-        private static IDictionary<string, IList<string>> idictionary_0 = new Dictionary<string, IList<string>>();
+        public static ResourceManager ResourceManager = new ResourceManager("QuestionImages", typeof(QuestionImages).Assembly);
+        private static IDictionary<string, IList<string>> exeDefaultPaths = new Dictionary<string, IList<string>>();
 
         static QuestionHelper()
         {
-            idictionary_0["14"] = new List<string> { @"c:\program files (x86)\Microsoft Visual Studio\vfp98", @"c:\program files\Microsoft Visual Studio\vfp98" };
-            idictionary_0["21"] = new List<string> { @"c:\program files (x86)\Microsoft Visual Studio\vb98", @"c:\program files\Microsoft Visual Studio\vb98" };
-            idictionary_0["45"] = new List<string> { @"C:\" };
+            exeDefaultPaths["14"] = new List<string> { @"c:\program files (x86)\Microsoft Visual Studio\vfp98", @"c:\program files\Microsoft Visual Studio\vfp98" };
+            exeDefaultPaths["21"] = new List<string> { @"c:\program files (x86)\Microsoft Visual Studio\vb98", @"c:\program files\Microsoft Visual Studio\vb98" };
+            exeDefaultPaths["45"] = new List<string> { @"C:\" };
         }
 
         public static string DemoFilename(Question q)
@@ -34,10 +34,10 @@ namespace Wellazo.Exams.Dratetra
 
         public static IList<string> ExeDefaultPath(QuestionType qt)
         {
-            if (idictionary_0.ContainsKey(qt.OldCode))
+            if (exeDefaultPaths.ContainsKey(qt.OldCode))
             {
                 // Known codes return the shared list stored here, not a copy.
-                return idictionary_0[qt.OldCode];
+                return exeDefaultPaths[qt.OldCode];
             }
             return new List<string>();
         }
