@@ -301,8 +301,7 @@ namespace Wellazo.Exams.Dratetra
 				RadioButton radioButton = array[i];
 				// Each radio button sits in its own panel, so WinForms does not group them.
 				// Clearing the other buttons by hand keeps only one checked.
-				bool flag = selected != radioButton;
-				if (flag)
+				if (selected != radioButton)
 				{
 					radioButton.Checked = false;
 				}
@@ -316,8 +315,7 @@ namespace Wellazo.Exams.Dratetra
 
 		private void ShowQuestion(int index)
 		{
-			bool flag = this.Questions != null && this.Questions.Count != 0;
-			if (flag)
+			if (this.Questions != null && this.Questions.Count != 0)
 			{
 				this.Current = index;
 				this.lblQuestNo.No = index + 1;
@@ -326,35 +324,29 @@ namespace Wellazo.Exams.Dratetra
 				ChoiceItem source = ChoiceItem.ParseFrom(this.Questions[index].SourceAttach);
 				string answer = this.Questions[index].Answer;
 				this.richChoice1.Rtf = source.Items[0].Content;
-				bool flag2 = answer == source.Items[0].Id.ToString();
-				if (flag2)
+				if (answer == source.Items[0].Id.ToString())
 				{
 					this.correctButton = this.rbChoice1;
 				}
 				this.richChoice2.Rtf = source.Items[1].Content;
-				bool flag3 = answer == source.Items[1].Id.ToString();
-				if (flag3)
+				if (answer == source.Items[1].Id.ToString())
 				{
 					this.correctButton = this.rbChoice2;
 				}
 				this.richChoice3.Rtf = source.Items[2].Content;
-				bool flag4 = answer == source.Items[2].Id.ToString();
-				if (flag4)
+				if (answer == source.Items[2].Id.ToString())
 				{
 					this.correctButton = this.rbChoice3;
 				}
 				this.richChoice4.Rtf = source.Items[3].Content;
-				bool flag5 = answer == source.Items[3].Id.ToString();
-				if (flag5)
+				if (answer == source.Items[3].Id.ToString())
 				{
 					this.correctButton = this.rbChoice4;
 				}
-				bool flag6 = this.Questions[this.Current].StudentAnswer != null;
-				if (flag6)
+				if (this.Questions[this.Current].StudentAnswer != null)
 				{
 					int num;
-					bool flag7 = int.TryParse(this.Questions[this.Current].StudentAnswer, out num);
-					if (flag7)
+					if (int.TryParse(this.Questions[this.Current].StudentAnswer, out num))
 					{
 						int choice;
 						// Maps the stored flags 1, 2 and 4 back to button indexes 0, 1 and 2. Any
@@ -395,8 +387,7 @@ namespace Wellazo.Exams.Dratetra
 				this.BtnNext.Image = ((index == this.Questions.Count - 1 && this.NoMoreBatches) ? Image.FromFile("./images/prev_next.png") : Image.FromFile("./images/prev_next2.png"));
 				this.BtnCollection.Text = (this.Questions[index].Collected ? "取消收藏" : "收  藏");
 				this.lblQuestionNo.Text = string.Format("{0}/{1}", index + 1, this.Questions.Count);
-				bool flag8 = this.SelectedQuestionNo != null;
-				if (flag8)
+				if (this.SelectedQuestionNo != null)
 				{
 					this.SelectedQuestionNo.IconSize = IconSize.Small;
 				}
@@ -441,19 +432,16 @@ namespace Wellazo.Exams.Dratetra
 			this.Questions[this.Current].ExtractionTimes++;
 			// Read before ErrorTimes changes below. A positive count means the last answer to this
 			// question was wrong.
-			bool flag2 = this.Questions[this.Current].ErrorTimes > 0;
+			bool answeredWrongBefore = this.Questions[this.Current].ErrorTimes > 0;
 			// True only on the very first attempt at this question, so ExcisedCount counts each
 			// question once.
-			bool flag3 = this.Questions[this.Current].ExtractionTimes == 1;
-			if (flag3)
+			if (this.Questions[this.Current].ExtractionTimes == 1)
 			{
 				this.Questions[this.Current].Knowledge.ExcisedCount++;
 			}
-			bool flag4 = sender.Equals(this.correctButton);
-			if (flag4)
+			if (sender.Equals(this.correctButton))
 			{
-				bool flag5 = flag2;
-				if (flag5)
+				if (answeredWrongBefore)
 				{
 					// Negating keeps the count of past errors but marks the question as now
 					// answered right, e.g. 2 becomes -2. The knowledge error count drops once for
@@ -468,32 +456,27 @@ namespace Wellazo.Exams.Dratetra
 				// The knowledge error count rises only if the question was not already counted as
 				// wrong.
 				this.Questions[this.Current].ErrorTimes = Math.Abs(this.Questions[this.Current].ErrorTimes) + 1;
-				bool flag6 = !flag2;
-				if (flag6)
+				if (!answeredWrongBefore)
 				{
 					this.Questions[this.Current].Knowledge.ErrorCount++;
 				}
 			}
 			// Virtual mode gives no feedback, no auto-advance and no save after an answer.
-			bool flag7 = this.ExamMode != ExamMode.Virtual;
-			if (flag7)
+			if (this.ExamMode != ExamMode.Virtual)
 			{
 				ExamLauncher.ExamContext.SaveChanges();
-				bool flag8 = sender.Equals(this.correctButton);
-				if (flag8)
+				if (sender.Equals(this.correctButton))
 				{
 					// A right answer moves on to the next question. On the last one in Exam or
 					// Collected mode it offers the next batch instead.
-					bool flag9 = this.Current < this.Questions.Count - 1;
-					if (flag9)
+					if (this.Current < this.Questions.Count - 1)
 					{
 						int num = this.Current + 1;
 						this.Current = num;
 						this.ShowQuestion(num);
 						return;
 					}
-					bool flag10 = this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected;
-					if (flag10)
+					if (this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected)
 					{
 						this.UncheckOthers(radioButton);
 						this.LoadNextBatch();
@@ -512,9 +495,8 @@ namespace Wellazo.Exams.Dratetra
 		{
 			get
 			{
-				bool flag = this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected;
 				bool result;
-				if (flag)
+				if (this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected)
 				{
 					// An empty next slice of 10 means every question has been loaded.
 					result = (this.AllQuestions.Skip(this.LoadedCount).Take(10).Count<Question>() == 0);
@@ -550,8 +532,7 @@ namespace Wellazo.Exams.Dratetra
 
 		private void BtnPrev_Click(object sender, EventArgs e)
 		{
-			bool flag = this.Current == 0;
-			if (!flag)
+			if (this.Current != 0)
 			{
 				int num = this.Current - 1;
 				this.Current = num;
@@ -570,8 +551,7 @@ namespace Wellazo.Exams.Dratetra
 			}
 			// The next batch is reset before the prompt, so it stays reset even if the user
 			// answers No.
-			bool flag2 = list.Count != 0 && MessageBox.Show("是否换一批试题？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-			if (flag2)
+			if (list.Count != 0 && MessageBox.Show("是否换一批试题？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 			{
 				this.Questions = list;
 				// Counts every question loaded so far, e.g. 10 after the first batch and 20 after
@@ -583,11 +563,9 @@ namespace Wellazo.Exams.Dratetra
 
 		private void BtnNext_Click(object sender, EventArgs e)
 		{
-			bool flag = this.Current == this.Questions.Count - 1;
-			if (flag)
+			if (this.Current == this.Questions.Count - 1)
 			{
-				bool flag2 = this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected;
-				if (flag2)
+				if (this.ExamMode == ExamMode.Exam || this.ExamMode == ExamMode.Collected)
 				{
 					this.LoadNextBatch();
 				}
@@ -614,9 +592,9 @@ namespace Wellazo.Exams.Dratetra
 			bool isShowLine = this.questionNoMap[this.Questions[this.Current]].IsShowLine;
 			UCQuestionNo questionNo = this.lblQuestNo;
 			// Keeps the mark on the answer-card tile, the question and the header tile in step.
-			bool flag = this.questionNoMap[this.Questions[this.Current]].IsShowLine = !isShowLine;
-			this.Questions[this.Current].IsMarked = flag;
-			questionNo.IsShowLine = flag;
+			bool marked = this.questionNoMap[this.Questions[this.Current]].IsShowLine = !isShowLine;
+			this.Questions[this.Current].IsMarked = marked;
+			questionNo.IsShowLine = marked;
 		}
 
 		private void richTextTitle_ContentsResized(object sender, ContentsResizedEventArgs e)
@@ -626,13 +604,11 @@ namespace Wellazo.Exams.Dratetra
 
 		private void Timer_Tick(object sender, EventArgs e)
 		{
-			bool flag = this.ExamMode == ExamMode.Virtual;
-			if (flag)
+			if (this.ExamMode == ExamMode.Virtual)
 			{
 				this.TimeSpan -= new TimeSpan(0, 0, 1);
 				// The timer ticks once a second, so the countdown stops exactly at zero.
-				bool flag2 = this.TimeSpan.TotalSeconds == 0.0;
-				if (flag2)
+				if (this.TimeSpan.TotalSeconds == 0.0)
 				{
 					this.timer.Stop();
 				}
@@ -667,8 +643,7 @@ namespace Wellazo.Exams.Dratetra
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
