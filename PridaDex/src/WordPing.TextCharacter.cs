@@ -45,8 +45,8 @@ namespace PridaDex
                 string EmphasisMark = ""; //着重号
                 bool UseUnderline = false; //是否检查下划线
                 bool UseEmphasisMark = false; //是否检查着重号
-                bool nStyle = false; //带圈样式
-                bool nEnclose = false; //带圈字符
+                bool checkEnclosureType = false; //是否检查圈型类型
+                bool checkEncloseStyle = false; //是否检查带圈样式
                 WdEncloseStyle EncloseStyle = WdEncloseStyle.wdEncloseStyleNone; //圈型样式
                 WdEnclosureType EnclosureType = WdEnclosureType.wdEnclosureCircle; //圈型类型
                 string WordText = "";
@@ -154,20 +154,20 @@ namespace PridaDex
                                 sValue = sValue.Replace("(", "").Replace(")", "").Replace(" ", "");
                                 if (sValue.StartsWith(","))
                                 {
-                                    nEnclose = false;
+                                    checkEncloseStyle = false;
                                 }
                                 else
                                 {
-                                    nEnclose = true;
+                                    checkEncloseStyle = true;
                                     EncloseStyle = (WdEncloseStyle)int.Parse(sValue.Substring(0, 1));
                                 }
                                 if (sValue.EndsWith(","))
                                 {
-                                    nStyle = false;
+                                    checkEnclosureType = false;
                                 }
                                 else
                                 {
-                                    nStyle = true;
+                                    checkEnclosureType = true;
                                     EnclosureType = (WdEnclosureType)int.Parse(sValue.Substring(sValue.IndexOf(",") + 1));
                                 }
                                 break;
@@ -208,7 +208,7 @@ namespace PridaDex
                         Fields wdyfield = ComDynamicInvoke.Dyanmic<Range, dynamic>(range1, GetFieldsMember);
                         // Enclosed characters are stored as EQ fields whose code begins with " eq
                         // \o\ac(". Only those fields count here.
-                        if (nStyle || nEnclose)
+                        if (checkEnclosureType || checkEncloseStyle)
                         {
                             int fnum = 0;
                             for (int j = 1; j <= wdyfield.Count; j++)
@@ -223,7 +223,7 @@ namespace PridaDex
                             }
                             // A requested style of None demands that the range has no enclosed-character fields.
                             // Any other style, or a type alone, demands at least one.
-                            if ((nEnclose && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!nEnclose || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
+                            if ((checkEncloseStyle && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!checkEncloseStyle || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
                             {
                                 return (vApt.ErrorInfo);
                             }
@@ -257,7 +257,7 @@ namespace PridaDex
                                     if (ComDynamicInvoke.Dyanmic<Range, Microsoft.Office.Interop.Word.Font>(r2, GetFontObject).Size != ComDynamicInvoke.Dyanmic<Range, Microsoft.Office.Interop.Word.Font>(r4, GetFontObjectAlt).Size) { Num2 = 2; }
                                     else { Num2 = 1; }
 
-                                    if (nStyle)
+                                    if (checkEnclosureType)
                                     {
                                         //开启带圈批注才去判断类型是否一致
                                         if ((int)EnclosureType != Num1)
@@ -266,7 +266,7 @@ namespace PridaDex
                                         }
                                     }
 
-                                    if (nEnclose)
+                                    if (checkEncloseStyle)
                                     {
                                         //开启带圈批注才去判断带圈字符大小
                                         if ((int)EncloseStyle != Num2)
@@ -323,7 +323,7 @@ namespace PridaDex
                     bool blEnclose = true;
                     #region 带圈判断
                     Fields wdyfield;
-                    if (nStyle || nEnclose)
+                    if (checkEnclosureType || checkEncloseStyle)
                     {
                         int fnum = 0;
                         // The count covers every EQ enclosed field in the whole document whose
@@ -348,7 +348,7 @@ namespace PridaDex
                                 }
                             }
                         }
-                        if ((nEnclose && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!nEnclose || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
+                        if ((checkEncloseStyle && EncloseStyle == WdEncloseStyle.wdEncloseStyleNone && fnum > 0) || ((!checkEncloseStyle || EncloseStyle != WdEncloseStyle.wdEncloseStyleNone) && fnum == 0))
                         {
                             return (vApt.ErrorInfo);
                         }
@@ -383,12 +383,12 @@ namespace PridaDex
                                         if (r1.Font.Size != r2.Font.Size) { Num2 = 2; }
                                         else { Num2 = 1; }
 
-                                        if (nStyle && (int)EnclosureType != Num1) //开启带圈批注才去判断类型是否一致
+                                        if (checkEnclosureType && (int)EnclosureType != Num1) //开启带圈批注才去判断类型是否一致
                                         {
                                             continue;
                                         }
 
-                                        if (nEnclose && EncloseStyle != (WdEncloseStyle)Num2) //开启带圈批注才去判断带圈字符大小
+                                        if (checkEncloseStyle && EncloseStyle != (WdEncloseStyle)Num2) //开启带圈批注才去判断带圈字符大小
                                         {
                                             continue;
                                         }
@@ -407,7 +407,7 @@ namespace PridaDex
                     }
                     #endregion
 
-                    if ((nStyle || nEnclose) && blEnclose == false)
+                    if ((checkEnclosureType || checkEncloseStyle) && blEnclose == false)
                     {
                         return (vApt.ErrorInfo);
                     }
@@ -460,7 +460,7 @@ namespace PridaDex
                                 }
                             }
 
-                            if ((Font != "" && !CompareNumber(dWord.Application, Font1.Size, Font)) || ((Bold != 12345) && (Font1.Bold != Bold)) || (Italic != 12345 && Font1.Italic != Italic) || (Color != "" && !DratetraWordHelper.CompareColor(Font1.Color, Color, true, Font1.ColorIndex)) || (UseUnderline && Font1.Underline != Underline) || (UnderlineColor != "" && !DratetraWordHelper.CompareColor(Font1.UnderlineColor, UnderlineColor, false, WdColorIndex.wdBlack)) || (UseEmphasisMark && ((EmphasisMark == "0" && Font1.EmphasisMark != WdEmphasisMark.wdEmphasisMarkNone) || (EmphasisMark == "1" && Font1.EmphasisMark == WdEmphasisMark.wdEmphasisMarkNone))) || (nStyle || nEnclose) && blEnclose == false)
+                            if ((Font != "" && !CompareNumber(dWord.Application, Font1.Size, Font)) || ((Bold != 12345) && (Font1.Bold != Bold)) || (Italic != 12345 && Font1.Italic != Italic) || (Color != "" && !DratetraWordHelper.CompareColor(Font1.Color, Color, true, Font1.ColorIndex)) || (UseUnderline && Font1.Underline != Underline) || (UnderlineColor != "" && !DratetraWordHelper.CompareColor(Font1.UnderlineColor, UnderlineColor, false, WdColorIndex.wdBlack)) || (UseEmphasisMark && ((EmphasisMark == "0" && Font1.EmphasisMark != WdEmphasisMark.wdEmphasisMarkNone) || (EmphasisMark == "1" && Font1.EmphasisMark == WdEmphasisMark.wdEmphasisMarkNone))) || (checkEnclosureType || checkEncloseStyle) && blEnclose == false)
                             {
                                 break;
                             }
