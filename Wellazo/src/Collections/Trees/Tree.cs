@@ -153,9 +153,6 @@ namespace Wellazo.Collections.Trees
         /// <returns></returns>
         public IEnumerable<T> BreadthFirstTraversal()
         {
-            // The count field is only updated while this enumeration runs. It counts dequeued nodes,
-            // so it is partial if enumeration stops early; Count walks the tree itself.
-            this.count = 0;
             Queue<T> queue = new Queue<T>();
             queue.Enqueue(this.Root);
             T tree = this.Root;
@@ -171,7 +168,6 @@ namespace Wellazo.Collections.Trees
                     queue.Enqueue(node);
                     yield return node;
                 }
-                count++;
             }
         }
         /// <summary>
@@ -204,10 +200,6 @@ namespace Wellazo.Collections.Trees
         {
             get { return Root == null ? 0 : DepthFirstTraversal().Count(); }
         }
-        /// <summary>
-        /// 树中包含节点的个数
-        /// </summary>
-        private int count = 0;
 
 
         #endregion
