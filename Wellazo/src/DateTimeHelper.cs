@@ -61,8 +61,7 @@ namespace Wellazo
         {
             var f = new DateTime(year, 1, 1);
             week--;
-            // Shifting left by 3 and subtracting once is week times 7.
-            return f.FirstDayOfWeek(include, Start).AddDays((week<<3)-week);
+            return f.FirstDayOfWeek(include, Start).AddDays(week * DayCountOfWeek);
         }
 
         public static int Season(this DateTime date)
