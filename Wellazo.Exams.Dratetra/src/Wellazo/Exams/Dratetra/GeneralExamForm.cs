@@ -126,7 +126,6 @@ namespace Wellazo.Exams.Dratetra
             if (e.QuestionType.IsOperationType)
             {
                 ucOperation1.InitQuestionNos(Questions[e.QuestionType]);
-                // FirstOrDefault leaves CurrentQuestion null when this type has no questions.
                 ucOperation1.ShowQuestion(CurrentQuestion = Questions[e.QuestionType].FirstOrDefault());
             }
             // Choice-type pages get no menu, since CurrentQuestion is only set for operation
