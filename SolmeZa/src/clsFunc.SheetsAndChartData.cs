@@ -51,7 +51,7 @@ namespace SolmeZa
             {
                 // An unset tab colour comes back as the boolean false, so its text is "FALSE". Any
                 // real colour is a number and takes the other branch.
-                if (((((object)(xlSheet.Tab.Color)).ToString().ToUpper()) as string) == "FALSE")
+                if (xlSheet.Tab.Color.ToString().ToUpper() == "FALSE")
                 {
                     if (sSign != "")
                     {
@@ -59,7 +59,7 @@ namespace SolmeZa
                         return RetrnValue;
                     }
                 }
-                else if (( ((((object)(xlSheet.Tab.Color)).ToString().ToUpper()) as string) != "FALSE") )
+                else if (xlSheet.Tab.Color.ToString().ToUpper() != "FALSE")
                 {
                     if (sSign == "")
                     {
