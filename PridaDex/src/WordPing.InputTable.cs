@@ -90,7 +90,7 @@ namespace PridaDex
                         if (i != mbcf) { continue; }
                         Table tab = WordDoc.Tables[i];
                         bool f = true;
-                        if (additionalAttributes.Count > tab.Rows.Count || additionalAttributes[1].Length > tab.Columns.Count) { f = false; }
+                        if (additionalAttributes.Count > tab.Rows.Count || datalenMax > tab.Columns.Count) { f = false; }
                         if (formType != "0")
                         {
                             List<string[]> tbstr = new List<string[]>();

@@ -150,6 +150,7 @@ namespace Tests.Word
 
                 Assert.Equal(100, candidate.Check("InputTable|" + FileName + "|1|表格内容错误|1", "姓名|成绩", "张三|*"));
                 Assert.Equal(0, candidate.Check("InputTable|" + FileName + "|1|表格内容错误|1", "姓名|成绩", "李四|90"));
+                Assert.Equal(100, candidate.Check("InputTable|" + FileName + "|1|表格内容错误|1", "姓名|成绩"));
                 Assert.Equal(100, candidate.Check("TableRowCol|" + FileName + "|1|行高错误|1|0|1|=20磅"));
                 table.Cell(2, 2).Height = 18;
                 Assert.Equal(100, candidate.Check("TableRowCol|" + FileName + "|1|行高错误|1|0|1|=20磅"));
