@@ -96,166 +96,169 @@ namespace PridaDex
                     }
 
                     // A 0 in the list selects the Format of the whole Paragraphs collection, so
-                    // every paragraph is checked at once; otherwise only the first listed
-                    // paragraph is read and any other numbers are ignored.
-                    ParagraphFormat vDat = list.Contains(0) ? ComDynamicInvoke.Dyanmic<Paragraphs, ParagraphFormat>(paragraphs, (dynamic o) =>
+                    // every paragraph is checked at once; otherwise each listed paragraph is checked
+                    // in turn.
+                    foreach (int number in list.Contains(0) ? new List<int> { 0 } : list)
                     {
-                        return o.Format;
-                    }) : ComDynamicInvoke.Dyanmic<Paragraph, ParagraphFormat>(paragraphs[list[0]], (dynamic o) =>
-                    {
-                        return o.Format;
-                    });
-
-                    if (cbw_b != "")
-                    {
-                        // A value ending in "字符" is compared in character units, so "2字符" is
-                        // checked against 2 character units; without that suffix the raw point
-                        // value is compared instead.
-                        if (cbw_b.Contains("字符"))
+                        ParagraphFormat vDat = list.Contains(0) ? ComDynamicInvoke.Dyanmic<Paragraphs, ParagraphFormat>(paragraphs, (dynamic o) =>
                         {
-                            if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitFirstLineIndent, cbw_b.Replace("字符", "").Trim()))
+                            return o.Format;
+                        }) : ComDynamicInvoke.Dyanmic<Paragraph, ParagraphFormat>(paragraphs[number], (dynamic o) =>
+                        {
+                            return o.Format;
+                        });
+
+                        if (cbw_b != "")
+                        {
+                            // A value ending in "字符" is compared in character units, so "2字符" is
+                            // checked against 2 character units; without that suffix the raw point
+                            // value is compared instead.
+                            if (cbw_b.Contains("字符"))
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitFirstLineIndent, cbw_b.Replace("字符", "").Trim()))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                            else
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.FirstLineIndent, cbw_b))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+
+                        }
+                        if (xgsj != "")
+                        {
+                            // Math.Abs lets one positive expected value match a character-unit
+                            // first-line indent of either sign, for example both 2 and -2 against
+                            // "2字符".
+                            if (!CompareNumber(WordDoc.Application, Math.Abs(vDat.CharacterUnitFirstLineIndent), xgsj.Replace("字符", "").Trim()))
                             {
                                 ret = vApt.ErrorInfo;
                                 return ret;
                             }
                         }
-                        else
+                        //左缩进
+                        if (jrq_l != "")
                         {
-                            if (!CompareNumber(WordDoc.Application, vDat.FirstLineIndent, cbw_b))
+                            if (jrq_l.Contains("字符"))
                             {
-                                ret = vApt.ErrorInfo;
-                                return ret;
+                                if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitLeftIndent, jrq_l.Replace("字符", "").Trim()))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                            else
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.LeftIndent, jrq_l))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                        }
+                        //右缩进
+                        if (jrq_r != "")
+                        {
+                            if (jrq_r.Contains("字符"))
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitRightIndent, jrq_r.Replace("字符", "").Trim()))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                            else
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.RightIndent, jrq_r))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
                             }
                         }
 
-                    }
-                    if (xgsj != "")
-                    {
-                        // Math.Abs lets one positive expected value match a character-unit
-                        // first-line indent of either sign, for example both 2 and -2 against
-                        // "2字符".
-                        if (!CompareNumber(WordDoc.Application, Math.Abs(vDat.CharacterUnitFirstLineIndent), xgsj.Replace("字符", "").Trim()))
+                        if (cbw_a != "")
+                        {
+                            // For spacing before and after, the suffix "行" switches the comparison to
+                            // line units, so "0.5行" is checked against LineUnitBefore or LineUnitAfter
+                            // as 0.5.
+                            if (cbw_a.Contains("行"))
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.LineUnitBefore, cbw_a.Replace("行", "").Trim()))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                            else
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.SpaceBefore, cbw_a))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                        }
+                        if (jrq_b != "")
+                        {
+                            if (jrq_b.Contains("行"))
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.LineUnitAfter, jrq_b.Replace("行", "").Trim()))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                            else
+                            {
+                                if (!CompareNumber(WordDoc.Application, vDat.SpaceAfter, jrq_b))
+                                {
+                                    ret = vApt.ErrorInfo;
+                                    return ret;
+                                }
+                            }
+                        }
+                        // The style name comes from paragraphs[number], or, when the list holds 0 for
+                        // whole-document checking, every paragraph must have it; the comparison is
+                        // exact against the localized style name.
+                        if (static_name != "" && (list.Contains(0) ? paragraphs.Cast<Paragraph>() : new[] { paragraphs[number] }).Any(p => static_name != ((Microsoft.Office.Interop.Word.Style)p.Style).NameLocal))
                         {
                             ret = vApt.ErrorInfo;
                             return ret;
                         }
-                    }
-                    //左缩进
-                    if (jrq_l != "")
-                    {
-                        if (jrq_l.Contains("字符"))
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitLeftIndent, jrq_l.Replace("字符", "").Trim()))
-                            {
-                                ret = vApt.ErrorInfo;
-                                return ret;
-                            }
-                        }
-                        else
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.LeftIndent, jrq_l))
-                            {
-                                ret = vApt.ErrorInfo;
-                                return ret;
-                            }
-                        }
-                    }
-                    //右缩进
-                    if (jrq_r != "")
-                    {
-                        if (jrq_r.Contains("字符"))
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.CharacterUnitRightIndent, jrq_r.Replace("字符", "").Trim()))
-                            {
-                                ret = vApt.ErrorInfo;
-                                return ret;
-                            }
-                        }
-                        else
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.RightIndent, jrq_r))
-                            {
-                                ret = vApt.ErrorInfo;
-                                return ret;
-                            }
-                        }
-                    }
 
-                    if (cbw_a != "")
-                    {
-                        // For spacing before and after, the suffix "行" switches the comparison to
-                        // line units, so "0.5行" is checked against LineUnitBefore or LineUnitAfter
-                        // as 0.5.
-                        if (cbw_a.Contains("行"))
+                        // When a named rule was mapped above, only LineSpacingRule is compared and the
+                        // numeric line spacing is not checked.
+                        if (compareRule)
                         {
-                            if (!CompareNumber(WordDoc.Application, vDat.LineUnitBefore, cbw_a.Replace("行", "").Trim()))
+                            if (xj_rule != vDat.LineSpacingRule)
                             {
                                 ret = vApt.ErrorInfo;
                                 return ret;
                             }
                         }
-                        else
+                        else if (xjjj != "")
                         {
-                            if (!CompareNumber(WordDoc.Application, vDat.SpaceBefore, cbw_a))
+                            // A value without "磅" is read as a count of lines, so LineSpacing is
+                            // converted from points to lines before comparing; a value with "磅" is
+                            // compared directly as points and passed to CompareNumber with the suffix
+                            // still attached.
+                            if (!xjjj.Contains("磅") && !CompareNumber(WordDoc.Application, WordDoc.Application.PointsToLines(vDat.LineSpacing), xjjj))
                             {
                                 ret = vApt.ErrorInfo;
                                 return ret;
                             }
-                        }
-                    }
-                    if (jrq_b != "")
-                    {
-                        if (jrq_b.Contains("行"))
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.LineUnitAfter, jrq_b.Replace("行", "").Trim()))
+                            if (xjjj.Contains("磅") && !CompareNumber(WordDoc.Application, vDat.LineSpacing, xjjj))
                             {
                                 ret = vApt.ErrorInfo;
                                 return ret;
                             }
-                        }
-                        else
-                        {
-                            if (!CompareNumber(WordDoc.Application, vDat.SpaceAfter, jrq_b))
-                            {
-                                ret = vApt.ErrorInfo;
-                                return ret;
-                            }
-                        }
-                    }
-                    // The style name comes from paragraphs[list[0]], or, when the list holds 0 for
-                    // whole-document checking, every paragraph must have it; the comparison is
-                    // exact against the localized style name.
-                    if (static_name != "" && (list.Contains(0) ? paragraphs.Cast<Paragraph>() : new[] { paragraphs[list[0]] }).Any(p => static_name != ((Microsoft.Office.Interop.Word.Style)p.Style).NameLocal))
-                    {
-                        ret = vApt.ErrorInfo;
-                        return ret;
-                    }
-
-                    // When a named rule was mapped above, only LineSpacingRule is compared and the
-                    // numeric line spacing is not checked.
-                    if (compareRule)
-                    {
-                        if (xj_rule != vDat.LineSpacingRule)
-                        {
-                            ret = vApt.ErrorInfo;
-                            return ret;
-                        }
-                    }
-                    else if (xjjj != "")
-                    {
-                        // A value without "磅" is read as a count of lines, so LineSpacing is
-                        // converted from points to lines before comparing; a value with "磅" is
-                        // compared directly as points and passed to CompareNumber with the suffix
-                        // still attached.
-                        if (!xjjj.Contains("磅") && !CompareNumber(WordDoc.Application, WordDoc.Application.PointsToLines(vDat.LineSpacing), xjjj))
-                        {
-                            ret = vApt.ErrorInfo;
-                            return ret;
-                        }
-                        if (xjjj.Contains("磅") && !CompareNumber(WordDoc.Application, vDat.LineSpacing, xjjj))
-                        {
-                            ret = vApt.ErrorInfo;
-                            return ret;
                         }
                     }
                     return "";

@@ -55,6 +55,7 @@ namespace Tests.Word
 
                 Assert.Equal(100, candidate.Check("ParaFormat|" + FileName + "|1|首行缩进错误|2|1|2字符"));
                 Assert.Equal(100, candidate.Check("ParaFormat|" + FileName + "|1|段前错误|2|3|0.5行"));
+                Assert.Equal(0, candidate.Check("ParaFormat|" + FileName + "|1|行距错误|1,2|2|1"));
                 Assert.Equal(100, candidate.Check("ParaFormat|" + FileName + "|1|行距错误|2|2|1.5"));
                 Assert.Equal(0, candidate.Check("ParaFormat|" + FileName + "|1|行距错误|2|2|2"));
                 Assert.Equal(0, candidate.Check("ParaFormat|" + FileName + "|1|首行缩进错误|0|1|2字符"));
