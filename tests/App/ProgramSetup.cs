@@ -12,7 +12,8 @@ using Xunit;
 namespace Tests.App
 {
     /// <summary>
-    /// Tests that drive the program's forms share ExamLauncher's static state, so they run one at a time.
+    /// Tests that drive the program's forms share ExamLauncher's static state, so they run one at a time;
+    /// so do the library's form tests, as Mono's forms misbehave beside forms of another thread.
     /// </summary>
     [CollectionDefinition("Program", DisableParallelization = true)]
     public class ProgramCollection

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests.Libs
 {
+    [Collection("Program")]
     public class WindowsTests
     {
         [Fact]
