@@ -24,6 +24,20 @@ namespace Tests.Libs
                 next.Close();
                 Assert.True(prev.Visible);
             }
+            using (var prev = new Form())
+            using (var next = new Form())
+            using (var dialog = new Form())
+            {
+                prev.Show();
+                prev.ShowNext(next, onclosedBack: false);
+                next.Close();
+                Assert.False(prev.Visible);
+
+                // a dialog brings the previous form back once it is closed
+                dialog.Shown += (o, e) => dialog.Close();
+                prev.ShowNext(dialog, true);
+                Assert.True(prev.Visible);
+            }
         }
 
         [Fact]

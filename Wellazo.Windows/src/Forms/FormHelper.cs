@@ -21,8 +21,8 @@ namespace Wellazo.Windows.Forms
         /// <param name="onclosedBack">nextForm关闭后,显示prevForm</param>
         public static void ShowNext(this Form prevForm, Form nextForm, bool dialogModel = false, bool onclosedBack = true, bool prevClose = false)
         {
-            // The previous form is hidden in every mode, and in dialog mode nothing shows or
-            // closes it again.
+            // The previous form is hidden in every mode; once nextForm closes it is closed with
+            // prevClose, or else shown again with onclosedBack.
             prevForm.Hide();
 
             if (dialogModel)
@@ -30,6 +30,14 @@ namespace Wellazo.Windows.Forms
                 // A modal call blocks until nextForm closes, so the close handler below never
                 // applies in this mode.
                 nextForm.ShowDialog();
+                if (prevClose)
+                {
+                    prevForm.Close();
+                }
+                else if (onclosedBack)
+                {
+                    prevForm.Show();
+                }
                 return;
             }
             nextForm.Show();
@@ -41,7 +49,7 @@ namespace Wellazo.Windows.Forms
                 {
                     prevForm.Close();
                 }
-                else
+                else if (onclosedBack)
                 {
                     prevForm.Show();
                 }
