@@ -165,6 +165,11 @@ namespace Tests.Libs
             Assert.Empty(two.Children);
             Assert.Same(four, forest[1].Root.Children.Single());
             Assert.Equal(new[] { "1", "2" }, tree.Select(o => o.Value));
+
+            tree.InsertParent(two, new TreeNode<string> { Value = "1.5" });
+            tree.InsertParent(tree.Root, new TreeNode<string> { Value = "0" });
+            Assert.Equal(new[] { "0", "1", "1.5", "2" }, tree.Select(o => o.Value));
+            Assert.True(tree.IsAncestor(tree.Root, two));
         }
     }
 }

@@ -205,16 +205,16 @@ namespace Wellazo.Collections.Trees
         #endregion
         /// <summary>
         /// 插入一个父节点，
-        /// 把两个节点互相添加到对方的子节点中
+        /// parentNode放到curNode原来的位置，curNode成为它的子节点
         /// </summary>
         /// <param name="curNode"></param>
         /// <param name="parentNode"></param>
         public void InsertParent(T curNode, T parentNode)
         {
-            // Each node is added to the other's children, so a depth-first walk from either node
-            // would keep cycling between them.
-            curNode.Add(parentNode);
-            parentNode.Add(curNode);
+            // parentNode joins curNode's old parent, and replaces curNode as the root.
+            parentNode.Parent = curNode.Parent;
+            curNode.Parent = parentNode;
+            if (Root == curNode) Root = parentNode;
         }
 
         /// <summary>
