@@ -126,6 +126,11 @@ namespace Tests.Libs
             Assert.Equal(new byte[] { 3, 4, 5 }, heap.Top(10));
             Assert.False(heap.Push(new byte[] { 6 }, 0, 1));
             Assert.False(heap.Push(new byte[] { 6, 7, 8, 9 }, 0, 4));
+            Assert.False(heap.Push(6));
+            Assert.Equal(new byte[] { 3, 4, 5 }, heap.Pop(10));
+            Assert.Equal(0, heap.Count);
+            Assert.True(heap.Push(6));
+            Assert.Equal(new byte[] { 6 }, heap.ToArray());
         }
 
         [Fact]

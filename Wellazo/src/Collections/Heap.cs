@@ -94,8 +94,8 @@ namespace Wellazo.Collections
 
         public bool Push(byte item)
         {
-            // 已经达到容器的最大容量时，拒绝加入新数据
-            if (this.Count == this.buffer.Length)
+            // 已经达到容器的最大容量时，拒绝加入新数据（留一个空位，Front追上Tail就成了空）
+            if (this.Count == this.buffer.Length - 1)
             {
                 return false;
             }
@@ -182,12 +182,12 @@ namespace Wellazo.Collections
         }
 
         /// <summary>
-        /// Reads as Top does, then advances Tail by len.
+        /// Reads as Top does, then advances Tail past the bytes read.
         /// </summary>
         public byte[] Pop(int len)
         {
             var rtn = Top(len);
-            this.Tail += len;
+            this.Tail += rtn.Length;
             if (this.Tail > this.buffer.Length)
             {
                 this.Tail -= this.buffer.Length;
