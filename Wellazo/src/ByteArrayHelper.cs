@@ -57,6 +57,7 @@ namespace Wellazo
             {
                 if (bytes[index] != (mask ? 0 : 0xff)) break;
             }
+            if (index < 0) return -1;
             int i = 0, b = 0;
             for (; i <= 0x07; i++)
             {

@@ -61,6 +61,7 @@ namespace Tests.Libs
             Assert.Equal(new[] { 3 }, new byte[] { 0x10 }.Distance());
             Assert.Equal(3, new byte[] { 0x10 }.FirstIndexWithH2L());
             Assert.Equal(9, new byte[] { 0x00, 0x40 }.FirstIndexWithH2L());
+            Assert.Equal(-1, new byte[] { 0x00, 0x00 }.FirstIndexWithH2L());
 
             var data = new byte[2];
             var bits = new BitArray(data);
