@@ -259,10 +259,11 @@ namespace Wellazo.Data.Entity
         }
         public static int Delete<T>(this DbContext dbcontext, Expression<Func<T, bool>> expression) where T:class
         {
-            // Builds the store SQL from the filtered query and reruns it as a raw command with the
-            // query's own parameters, so the rows are not loaded into the context.
+            // Builds the store SQL from the filtered query and runs its FROM and WHERE clauses as a
+            // DELETE with the query's own parameters, so the rows are not loaded into the context.
             var query = ((IObjectContextAdapter)dbcontext).ObjectContext.CreateObjectSet<T>().Where(expression) as ObjectQuery<T>;
             var query_str = query.ToTraceString();
+            query_str = "DELETE " + query_str.Substring(query_str.IndexOf("FROM "));
             IList<Object> parameters = new List<Object>();
             var cmd = dbcontext.Database.Connection.CreateCommand();
             foreach (var parameter in query.Parameters)

@@ -41,6 +41,22 @@ namespace Tests.Data
         }
 
         [Fact]
+        public void Delete_RemovesTheRowsTheFilterSelects()
+        {
+            using (var db = new SeedDatabase())
+            using (var context = db.Open())
+            {
+                int count = context.SetInfos.Count(s => s.No == 1);
+                int total = context.SetInfos.Count();
+                int id = 12;
+
+                Assert.Equal(count, context.Delete<SetInfo>(s => s.No == 1));
+                Assert.Equal(total - count, context.SetInfos.Count());
+                Assert.Equal(1, context.Delete<SetInfo>(s => s.Id == id));
+            }
+        }
+
+        [Fact]
         public void FillDataSet_FillsFromAParameterisedCommandOnTheContextsConnection()
         {
             using (var db = new SeedDatabase())
