@@ -24,26 +24,7 @@ namespace Wellazo.Windows.Forms
             // The previous form is hidden in every mode; once nextForm closes it is closed with
             // prevClose, or else shown again with onclosedBack.
             prevForm.Hide();
-
-            if (dialogModel)
-            {
-                // A modal call blocks until nextForm closes, so the close handler below never
-                // applies in this mode.
-                nextForm.ShowDialog();
-                if (prevClose)
-                {
-                    prevForm.Close();
-                }
-                else if (onclosedBack)
-                {
-                    prevForm.Show();
-                }
-                return;
-            }
-            nextForm.Show();
-            // The handler is attached after Show, so a form that closes while loading does not
-            // bring prevForm back.
-            nextForm.FormClosed += (o, e) =>
+            FormClosedEventHandler back = (o, e) =>
             {
                 if (prevClose)
                 {
@@ -54,6 +35,18 @@ namespace Wellazo.Windows.Forms
                     prevForm.Show();
                 }
             };
+
+            if (dialogModel)
+            {
+                // A modal call blocks until nextForm closes, so the handler goes on before it.
+                nextForm.FormClosed += back;
+                nextForm.ShowDialog();
+                return;
+            }
+            nextForm.Show();
+            // The handler is attached after Show, so a form that closes while loading does not
+            // bring prevForm back.
+            nextForm.FormClosed += back;
         }
 
         /// <summary>
