@@ -188,10 +188,6 @@ namespace Wellazo.Collections
         {
             var rtn = Top(len);
             this.Tail += rtn.Length;
-            if (this.Tail > this.buffer.Length)
-            {
-                this.Tail -= this.buffer.Length;
-            }
             return rtn;
         }
 
